@@ -1,0 +1,14 @@
+internal class FtpResponseProvider
+{
+    private readonly Limilabs.FTP.Client.FtpResponse response;
+
+    public FtpResponseProvider(Limilabs.FTP.Client.FtpResponse line)
+    {
+        response = line;
+    }
+
+    public byte[] GetBytes()
+    {
+        return HexConverter.ToBytes(response.Message);
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Limilabs.FTP.Client
+{
+	[ComVisible(true)]
+	public class BatchProgressEventArgs : EventArgs
+	{
+		private string currentFile;
+
+		private long totalFilesTransferred;
+
+		private long totalFilesToTransfer;
+
+		private long totalBytesToTransfer;
+
+		public string CurrentFile { get { return this.currentFile; } private set { this.currentFile = value; } }
+
+		public long TotalFilesTransferred { get { return this.totalFilesTransferred; } private set { this.totalFilesTransferred = value; } }
+
+		public long TotalFilesToTransfer { get { return this.totalFilesToTransfer; } private set { this.totalFilesToTransfer = value; } }
+
+		public long TotalBytesToTransfer { get { return this.totalBytesToTransfer; } private set { this.totalBytesToTransfer = value; } }
+
+		public long Percentage
+		{
+			get
+			{
+				if (this.TotalFilesToTransfer < 0L)
+				{
+					return -1L;
+				}
+				if (this.TotalFilesToTransfer == 0L)
+				{
+					return 100L;
+				}
+				int num = (int)((float)this.TotalFilesTransferred * 100f / (float)this.TotalFilesToTransfer);
+				if (num <= 100)
+				{
+					return num;
+				}
+				return 100L;
+			}
+		}
+
+		internal BatchProgressEventArgs(long totalFilesTransferred, long totalFilesToTransfer, long totalBytesToTransfer, string currentFile)
+		{
+			this.TotalBytesToTransfer = totalBytesToTransfer;
+			this.TotalFilesTransferred = totalFilesTransferred;
+			this.TotalFilesToTransfer = totalFilesToTransfer;
+			this.CurrentFile = currentFile;
+		}
+	}
+}

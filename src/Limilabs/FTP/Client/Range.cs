@@ -1,0 +1,61 @@
+namespace Limilabs.FTP.Client
+{
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class Range
+	{
+		private int current;
+
+		private int min;
+
+		private int max;
+
+		public int Min
+		{
+			get
+			{
+				return this.min;
+			}
+			private set
+			{
+				this.min = value;
+			}
+		}
+
+		public int Max
+		{
+			get
+			{
+				return this.max;
+			}
+			private set
+			{
+				this.max = value;
+			}
+		}
+
+		public Range(int min, int max)
+		{
+			__000_00.__0(min >= 0, _____0._0(""));
+			__000_00.__0(max >= 0, _____0._0(""));
+			__000_00.__0(min <= max, _____0._0(""));
+			this.Min = min;
+			this.Max = max;
+			this.current = min;
+		}
+
+		internal int Next()
+		{
+			int result = this.current++;
+			if (this.current > this.Max)
+			{
+				this.current = this.Min;
+			}
+			return result;
+		}
+
+		public override string ToString()
+		{
+			return string.Format(_____0._0(""), this.Min, this.Max, this.current);
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+
+namespace Limilabs.FTP.Client
+{
+	[Serializable]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class RestExtension : FtpExtension
+	{
+		private List<RestMethod> methods;
+
+		public List<RestMethod> Methods
+		{
+			get
+			{
+				return this.methods;
+			}
+			set
+			{
+				this.methods = value;
+			}
+		}
+
+		internal RestExtension()
+			: base(_____0._0("UZZrq49gd/RL+liYKXR18g=="))
+		{
+			this.Methods = new List<RestMethod>();
+		}
+
+		internal override void Parse(string parameters)
+		{
+			string[] array = parameters.Split(new char[1]
+			{
+				' '
+			});
+			foreach (string input in array)
+			{
+				this.Methods.Add(new RestMethod(input));
+			}
+		}
+	}
+	[Serializable]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class RestMethod : BasicConstant
+	{
+		public static RestMethod Stream = new RestMethod(_____0._0(""));
+
+		internal RestMethod(string name)
+			: base(name)
+		{
+		}
+	}
+}

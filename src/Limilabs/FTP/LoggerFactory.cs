@@ -1,0 +1,15 @@
+namespace Limilabs.FTP
+{
+    [ClassId(22)]
+    static class LoggerFactory
+    {
+        public static __00_0_ Create()
+        {
+            var log4Net = new Log4NetLogger();
+            if (log4Net.Initialize())
+                return log4Net;
+
+            return new TraceSourceLogger();
+        }
+    }
+}

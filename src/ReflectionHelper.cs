@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Reflection;
+
+internal static class ReflectionHelper
+{
+	private static BindingFlags AllMembers = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+	public static object GetFieldValue(object target, string name)
+	{
+		string fieldName = name;
+		return __0__000._0(GetAllFields(target.GetType()), (FieldInfo f) => f.Name == fieldName) ?.GetValue(target);
+	}
+
+	public static object GetPropertyValue(object target, string name)
+	{
+		string propertyName = name;
+		return __0__000._0(GetAllProperties(target.GetType()), (PropertyInfo f) => f.Name == propertyName).GetValue(target, null);
+	}
+
+	private static List<FieldInfo> GetAllFields(System.Type type)
+	{
+		if (type == null)
+		{
+			return new List<FieldInfo>();
+		}
+		List<FieldInfo> list = new List<FieldInfo>(type.GetFields(AllMembers));
+		list.AddRange(GetAllFields(type.BaseType));
+		return list;
+	}
+
+	private static List<PropertyInfo> GetAllProperties(System.Type type)
+	{
+		if (type == null)
+		{
+			return new List<PropertyInfo>();
+		}
+		List<PropertyInfo> list = new List<PropertyInfo>(type.GetProperties(AllMembers));
+		list.AddRange(GetAllProperties(type.BaseType));
+		return list;
+	}
+}

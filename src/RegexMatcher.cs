@@ -1,0 +1,38 @@
+using System.Text.RegularExpressions;
+using Limilabs.FTP.Client;
+
+internal class RegexMatcher : FtpItemMatcher, PathMatcher
+{
+    private readonly Regex regex;
+
+    public RegexMatcher(string regex)
+        : this(regex, false)
+    { }
+
+    public RegexMatcher(string regex, bool ignoreCase)
+    {
+        Guard.NotNull(regex, "regex");
+
+        RegexOptions regexOptions = RegexOptions.None;
+        if (ignoreCase)
+        {
+            regexOptions |= RegexOptions.IgnoreCase;
+        }
+
+        this.regex = new Regex(regex, regexOptions);
+    }
+
+    public bool Matches(FtpItem ftpItem)
+    {
+        Guard.NotNull(ftpItem, "ftpItem");
+
+        return Matches(ftpItem.Name);
+    }
+
+    public bool Matches(string path)
+    {
+        Guard.NotNull(path, "path");
+
+        return regex.IsMatch(path);
+    }
+}

@@ -1,0 +1,104 @@
+internal class ResponseReader
+{
+	private const string FirewallHint = "Please make sure that antivirus and firewall software are disabled or configured correctly.";
+
+	private readonly __0_0__0 lineReader;
+
+	private readonly System.Text.Encoding encoding;
+
+	public ResponseReader(System.IO.Stream stream, System.Text.Encoding encoding)
+	{
+		this.encoding = encoding;
+		this.lineReader = new __0_0__0(stream);
+	}
+
+	public string ReadLine()
+	{
+		return this.encoding.GetString(this.ReadLineBytes());
+	}
+
+	public byte[] ReadLineBytes()
+	{
+		byte[] array;
+		try
+		{
+			array = this.lineReader.___();
+			if (array == null)
+			{
+				throw new System.Exception(_____0._0("0w3PtroaElbIwo5OracGFru7ADizSpnUpa508mwCJ1UroZM3ghPdziMgTNNSFB+3"));
+			}
+		}
+		catch (System.Exception innerException)
+		{
+			throw new Limilabs.FTP.Client.FtpException(innerException.Message + _____0._0(""), innerException);
+		}
+		Limilabs.FTP.Log.__00(array);
+		return array;
+	}
+
+	public async System.Threading.Tasks.Task<string> ReadLineAsync()
+	{
+		return this.encoding.GetString(await this.ReadLineBytesAsync());
+	}
+
+	public async System.Threading.Tasks.Task<byte[]> ReadLineBytesAsync()
+	{
+		byte[] array;
+		try
+		{
+			array = await this.lineReader.__00_();
+			if (array == null)
+			{
+				throw new System.Exception("Tried to read a line. No data received.");
+			}
+		}
+		catch (System.Exception innerException)
+		{
+			throw new Limilabs.FTP.Client.FtpException(innerException.Message + " " + FirewallHint, innerException);
+		}
+		Limilabs.FTP.Log.__00(array);
+		return array;
+	}
+
+	public void CopyBytes(int count, System.IO.Stream destination)
+	{
+		try
+		{
+			if (Limilabs.FTP.Log.Enabled)
+			{
+				byte[] array = this.lineReader.__00(count);
+				Limilabs.FTP.Log.__0_(array);
+				destination.Write(array, 0, count);
+			}
+			else
+			{
+				this.lineReader.__0_(count, destination);
+			}
+		}
+		catch (System.Exception innerException)
+		{
+			throw new Limilabs.FTP.Client.FtpException(innerException.Message + _____0._0(""), innerException);
+		}
+	}
+
+	public async System.Threading.Tasks.Task CopyBytesAsync(int count, System.IO.Stream destination)
+	{
+		try
+		{
+			if (Limilabs.FTP.Log.Enabled)
+			{
+				byte[] array = await this.lineReader.__0_0(count);
+				Limilabs.FTP.Log.__0_(array);
+				destination.Write(array, 0, count);
+			}
+			else
+			{
+				await this.lineReader.__0__(count, destination);
+			}
+		}
+		catch (System.Exception innerException)
+		{
+			throw new Limilabs.FTP.Client.FtpException(innerException.Message + " " + FirewallHint, innerException);
+		}
+	}
+}
