@@ -3,6 +3,7 @@ using System.IO;
 using System.Resources;
 using System.Linq;
 using System.Reflection;
+using Limilabs.FTP.Licensing;
 
 internal class ConventionProperties
 {
@@ -37,7 +38,7 @@ internal class ConventionProperties
 
     public ConventionProperties(object obj)
     {
-        Ensure.NotNull(obj, "obj");
+        GuardAgainstUtility.IsNotNull(obj, "obj");
         this.obj = obj;
         type = this.obj.GetType();
     }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Resources;
 using System.Collections.Generic;
+using Limilabs.FTP;
 
 internal class DirectionFolders
 {
@@ -46,7 +47,7 @@ internal class DirectionFolders
     {
         using (Stream stream = ConventionProperties.GetEmbeddedFileStream(content))
         {
-            return stream.ReadAllBytes();
+            return StreamHelper.ReadToEnd(stream);
         }
     }
 }

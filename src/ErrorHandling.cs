@@ -1,4 +1,5 @@
 using System;
+using Limilabs.FTP.Licensing;
 
 internal class ErrorHandling
 {
@@ -33,7 +34,7 @@ internal class ErrorHandling
 
     public static void RetryOnError(Action action, int numberOfRetries)
     {
-        Ensure.Condition(numberOfRetries >= 1, "numberOfRetries");
+        GuardAgainstUtility.IsTrue(numberOfRetries >= 1, "numberOfRetries");
         int retryIndex = 0;
         while (true)
         {

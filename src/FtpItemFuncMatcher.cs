@@ -1,5 +1,6 @@
 using System;
 using Limilabs.FTP.Client;
+using Limilabs.FTP.Licensing;
 
 internal class FtpItemFuncMatcher : FtpItemMatcher
 {
@@ -7,14 +8,14 @@ internal class FtpItemFuncMatcher : FtpItemMatcher
 
     public FtpItemFuncMatcher(Func<FtpItem, bool> func)
     {
-        Guard.NotNull(func, "func");
+        GuardAgainstUtility.IsNotNull(func, "func");
 
         this.func = func;
     }
 
     public bool Matches(FtpItem ftpItem)
     {
-        Guard.NotNull(ftpItem, "ftpItem");
+        GuardAgainstUtility.IsNotNull(ftpItem, "ftpItem");
 
         return this.func(ftpItem);
     }

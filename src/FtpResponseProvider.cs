@@ -9,6 +9,6 @@ internal class FtpResponseProvider
 
     public byte[] GetBytes()
     {
-        return HexConverter.ToBytes(response.Message);
+        return HexHelper.FromString(response.Message);
     }
 }

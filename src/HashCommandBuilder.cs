@@ -1,3 +1,5 @@
+using Limilabs.FTP.Licensing;
+
 internal class HashCommandBuilder
 {
     private readonly Limilabs.FTP.Client.FtpHashType hashType;
@@ -9,7 +11,7 @@ internal class HashCommandBuilder
 
     public string Build(string path)
     {
-        Guard.NotNullOrEmpty(path, "");
+        GuardAgainstUtility.IsNotEmpty(path, "");
         if (path.Contains(""))
         {
             return string.Format("", GetCommandName(), path);
@@ -19,9 +21,9 @@ internal class HashCommandBuilder
 
     public string Build(string path, long start, long length)
     {
-        Guard.NotNullOrEmpty(path, "");
-        Guard.IsTrue(length > 0, "");
-        Guard.IsTrue(length >= 0, "");
+        GuardAgainstUtility.IsNotEmpty(path, "");
+        GuardAgainstUtility.IsTrue(length > 0, "");
+        GuardAgainstUtility.IsTrue(length >= 0, "");
         return string.Format("", GetCommandName(), path, start, start + length);
     }
 

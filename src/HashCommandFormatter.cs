@@ -1,8 +1,10 @@
+using Limilabs.FTP.Licensing;
+
 internal class HashCommandFormatter
 {
     public string Format(string path)
     {
-        Guard.NotNullOrEmpty(path, "");
+        GuardAgainstUtility.IsNotEmpty(path, "");
         if (path.Contains(""))
         {
             return string.Format("", path);

@@ -7,11 +7,11 @@ internal class InternalConstant : BasicConstant
 	{
 	}
 
-	public static InternalConstant Value1 = new InternalConstant(_____0._0("rAJJYeqLJA+aPd2lJAPaVA=="));
+	public static InternalConstant Value1 = new InternalConstant(StringDecryptor.Decrypt("rAJJYeqLJA+aPd2lJAPaVA=="));
 
-	public static InternalConstant Value2 = new InternalConstant(_____0._0(""));
+	public static InternalConstant Value2 = new InternalConstant(StringDecryptor.Decrypt(""));
 
-	public static InternalConstant Value3 = new InternalConstant(_____0._0("dNaoPwtu4i8jWUtgdnPGIg=="));
+	public static InternalConstant Value3 = new InternalConstant(StringDecryptor.Decrypt("dNaoPwtu4i8jWUtgdnPGIg=="));
 
-	public static InternalConstant Value4 = new InternalConstant(_____0._0(""));
+	public static InternalConstant Value4 = new InternalConstant(StringDecryptor.Decrypt(""));
 }

@@ -3,10 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using Limilabs.FTP;
+using Limilabs.FTP.Licensing;
 
-internal class LicenseReminderForm : Form, ___000_
+internal class LicenseReminderForm : Form, IConfigurationLicensing
 {
-	private readonly ___0__0 controller;
+	private readonly ConfigurationLicensingController controller;
 
 	private IContainer components;
 
@@ -18,11 +20,11 @@ internal class LicenseReminderForm : Form, ___000_
 
 	private OpenFileDialog openLicenseDialog;
 
-	public LicenseReminderForm(__0____ service)
+	public LicenseReminderForm(ILicenseManager service)
 	{
-		this.controller = new ___0__0(this, service);
+		this.controller = new ConfigurationLicensingController(this, service);
 		this.InitializeComponent();
-        using (Stream stream = __00____.__0(_____0._0("dhyihWJ+iqXREo2y9qHCtKzbIbrYofq69lASlgvfab0=")))
+        using (Stream stream = ConventionProperties.GetEmbeddedFileStream(StringDecryptor.Decrypt("dhyihWJ+iqXREo2y9qHCtKzbIbrYofq69lASlgvfab0=")))
         {
             Icon = new Icon(stream);
         }
@@ -31,36 +33,36 @@ internal class LicenseReminderForm : Form, ___000_
 	protected override void OnLoad(EventArgs e)
 	{
 		base.OnLoad(e);
-		this.controller.___();
+		this.controller.ShowProcessName();
 	}
 
 	private void OnPurchaseLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		this.controller._0(_____0._0("vI7ROeMX8AiEgAlF82uFExr4om9u8UZZTS9VQVljrOQ="));
+		this.controller.OpenTrialPageInBrowser(StringDecryptor.Decrypt("vI7ROeMX8AiEgAlF82uFExr4om9u8UZZTS9VQVljrOQ="));
 	}
 
 	private void OnLoadLicenseClick(object sender, EventArgs e)
 	{
-		this.openLicenseDialog.Filter = _____0._0("uhldS6f+emF0Nv8hSotNQeG5bzfay4wMu5NABHNklBwSp1sxWFuyO3cXjgUnhArv");
+		this.openLicenseDialog.Filter = StringDecryptor.Decrypt("uhldS6f+emF0Nv8hSotNQeG5bzfay4wMu5NABHNklBwSp1sxWFuyO3cXjgUnhArv");
 		if (this.openLicenseDialog.ShowDialog() == DialogResult.OK)
 		{
-			this.controller.__0(this.openLicenseDialog.FileName);
+			this.controller.UpdateLicense(this.openLicenseDialog.FileName);
 		}
 	}
 
 	public void ShowProcessName(string processName)
 	{
-		this.Text = this.Text + _____0._0(" - ") + processName;
+		this.Text = this.Text + StringDecryptor.Decrypt(" - ") + processName;
 	}
 
 	public void ShowError(string message)
 	{
-		MessageBox.Show(this, message, _____0._0("9yykQ23XAF3q9qFcx3h4rA=="), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(this, message, StringDecryptor.Decrypt("9yykQ23XAF3q9qFcx3h4rA=="), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 	}
 
 	public void ShowInfo(string message)
 	{
-		MessageBox.Show(this, message, _____0._0("JHITKe3lwDRQmT8S9PPUZA=="), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+		MessageBox.Show(this, message, StringDecryptor.Decrypt("JHITKe3lwDRQmT8S9PPUZA=="), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 	}
 
 	protected override void Dispose(bool disposing)
@@ -82,27 +84,27 @@ internal class LicenseReminderForm : Form, ___000_
 		this.purchaseLinkLabel.AutoSize = true;
 		this.purchaseLinkLabel.LinkArea = new LinkArea(35, 28);
 		this.purchaseLinkLabel.Location = new Point(12, 27);
-		this.purchaseLinkLabel.Name = _____0._0("kXwdcOaLEJvOLQ6wuOW6Cw==");
+		this.purchaseLinkLabel.Name = StringDecryptor.Decrypt("kXwdcOaLEJvOLQ6wuOW6Cw==");
 		this.purchaseLinkLabel.Size = new Size(311, 17);
 		this.purchaseLinkLabel.TabIndex = 2;
 		this.purchaseLinkLabel.TabStop = true;
-		this.purchaseLinkLabel.Text = _____0._0("97pxRUyKhPCtQONAdAT9LhRyg481dQMCjgQacT0V4DvLjubDaCRNtkiO0OM0Sek3y9idWN4+u6pElZIkH34nXA==");
+		this.purchaseLinkLabel.Text = StringDecryptor.Decrypt("97pxRUyKhPCtQONAdAT9LhRyg481dQMCjgQacT0V4DvLjubDaCRNtkiO0OM0Sek3y9idWN4+u6pElZIkH34nXA==");
 		this.purchaseLinkLabel.UseCompatibleTextRendering = true;
 		this.purchaseLinkLabel.LinkClicked += this.OnPurchaseLinkClicked;
 		this.cancelButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 		this.cancelButton.DialogResult = DialogResult.Cancel;
 		this.cancelButton.Location = new Point(234, 67);
-		this.cancelButton.Name = _____0._0("NyPiQqiorATX26DhqL3BMQ==");
+		this.cancelButton.Name = StringDecryptor.Decrypt("NyPiQqiorATX26DhqL3BMQ==");
 		this.cancelButton.Size = new Size(140, 23);
 		this.cancelButton.TabIndex = 0;
-		this.cancelButton.Text = _____0._0("fSJGK0MkKIEqinpqOWcf4g==");
+		this.cancelButton.Text = StringDecryptor.Decrypt("fSJGK0MkKIEqinpqOWcf4g==");
 		this.cancelButton.UseVisualStyleBackColor = true;
 		this.loadLicenseButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 		this.loadLicenseButton.Location = new Point(88, 67);
-		this.loadLicenseButton.Name = _____0._0("swh3V+G7caMGiFwmVCMYYQ==");
+		this.loadLicenseButton.Name = StringDecryptor.Decrypt("swh3V+G7caMGiFwmVCMYYQ==");
 		this.loadLicenseButton.Size = new Size(140, 23);
 		this.loadLicenseButton.TabIndex = 1;
-		this.loadLicenseButton.Text = _____0._0("bYCoheOlsXPfnV2W/DwGsQ==");
+		this.loadLicenseButton.Text = StringDecryptor.Decrypt("bYCoheOlsXPfnV2W/DwGsQ==");
 		this.loadLicenseButton.UseVisualStyleBackColor = true;
 		this.loadLicenseButton.Click += this.OnLoadLicenseClick;
 		base.AutoScaleDimensions = new SizeF(6f, 13f);
@@ -113,14 +115,14 @@ internal class LicenseReminderForm : Form, ___000_
 		base.Controls.Add(this.purchaseLinkLabel);
 		base.FormBorderStyle = FormBorderStyle.FixedDialog;
 		base.MaximizeBox = false;
-		base.Name = _____0._0("JXXlysYcDUCynKaqwX0eiaxTMiW7yxiZATrAEwwNHaM=");
+		base.Name = StringDecryptor.Decrypt("JXXlysYcDUCynKaqwX0eiaxTMiW7yxiZATrAEwwNHaM=");
 		base.StartPosition = FormStartPosition.CenterScreen;
-		this.Text = _____0._0("5lplqebcWXONKAehE4qA0Q==");
+		this.Text = StringDecryptor.Decrypt("5lplqebcWXONKAehE4qA0Q==");
 		base.ResumeLayout(false);
 		base.PerformLayout();
 	}
 
-	void ___000_.Close()
+	void IConfigurationLicensing.Close()
 	{
 		base.Close();
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Limilabs.FTP.Client;
+using Limilabs.FTP.Licensing;
 
 /// <summary>
 /// Searches for local files and folders.
@@ -23,7 +24,7 @@ internal class LocalSearch
     /// <param name="options">Options.</param>
     public LocalSearch(LocalSearchOptions options)
     {
-        Guard.NotNull(options, "options");
+        GuardAgainstUtility.IsNotNull(options, "options");
         this.options = options;
     }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using Limilabs.FTP;
 
 internal static class ReflectionHelper
 {
@@ -8,13 +9,13 @@ internal static class ReflectionHelper
 	public static object GetFieldValue(object target, string name)
 	{
 		string fieldName = name;
-		return __0__000._0(GetAllFields(target.GetType()), (FieldInfo f) => f.Name == fieldName) ?.GetValue(target);
+		return ListHelper.Find(GetAllFields(target.GetType()), (FieldInfo f) => f.Name == fieldName) ?.GetValue(target);
 	}
 
 	public static object GetPropertyValue(object target, string name)
 	{
 		string propertyName = name;
-		return __0__000._0(GetAllProperties(target.GetType()), (PropertyInfo f) => f.Name == propertyName).GetValue(target, null);
+		return ListHelper.Find(GetAllProperties(target.GetType()), (PropertyInfo f) => f.Name == propertyName).GetValue(target, null);
 	}
 
 	private static List<FieldInfo> GetAllFields(System.Type type)

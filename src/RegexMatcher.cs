@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Limilabs.FTP.Client;
+using Limilabs.FTP.Licensing;
 
 internal class RegexMatcher : FtpItemMatcher, PathMatcher
 {
@@ -11,7 +12,7 @@ internal class RegexMatcher : FtpItemMatcher, PathMatcher
 
     public RegexMatcher(string regex, bool ignoreCase)
     {
-        Guard.NotNull(regex, "regex");
+        GuardAgainstUtility.IsNotNull(regex, "regex");
 
         RegexOptions regexOptions = RegexOptions.None;
         if (ignoreCase)
@@ -24,14 +25,14 @@ internal class RegexMatcher : FtpItemMatcher, PathMatcher
 
     public bool Matches(FtpItem ftpItem)
     {
-        Guard.NotNull(ftpItem, "ftpItem");
+        GuardAgainstUtility.IsNotNull(ftpItem, "ftpItem");
 
         return Matches(ftpItem.Name);
     }
 
     public bool Matches(string path)
     {
-        Guard.NotNull(path, "path");
+        GuardAgainstUtility.IsNotNull(path, "path");
 
         return regex.IsMatch(path);
     }

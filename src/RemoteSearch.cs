@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Limilabs.FTP.Client;
+using Limilabs.FTP.Licensing;
 
 /// <summary>
 /// Searches for remote files and folders.
@@ -26,7 +27,7 @@ internal class RemoteSearch
     /// <param name="options">Options.</param>
     public RemoteSearch(Ftp ftp, RemoteSearchOptions options)
     {
-        Guard.NotNull(options, "options");
+        GuardAgainstUtility.IsNotNull(options, "options");
 
         this.ftp = ftp;
         this.options = options;
@@ -38,7 +39,7 @@ internal class RemoteSearch
     /// <param name="directory">Directory path to begin search with.</param>
     public List<RemoteSearchItem> Search(string directory)
     {
-        Guard.NotNull(directory, "directory");
+        GuardAgainstUtility.IsNotNull(directory, "directory");
 
         if (!string.IsNullOrEmpty(directory))
         {
@@ -94,7 +95,7 @@ internal class RemoteSearch
             return;
         }
 
-        var size = item.Size ?? this.ftp.GetFileSize(RemotePath.Combine(directory, item.Name));
+        var size = item.Size ?? this.ftp.GetFileSize(FtpPath.Combine(directory, item.Name));
         this.items.Add(RemoteSearchItem.CreateFile(GetPath(), directory, item, size));
     }
 
@@ -108,7 +109,7 @@ internal class RemoteSearch
         this.items.Add(RemoteSearchItem.CreateFolder(GetPath(), directory, item));
 
         this.folders.Push(item.Name);
-        SearchFolder(RemotePath.Combine(directory, item.Name));
+        SearchFolder(FtpPath.Combine(directory, item.Name));
         this.folders.Pop();
     }
 
@@ -119,7 +120,7 @@ internal class RemoteSearch
             case SearchSymlinkAction.Skip:
                 return;
             case SearchSymlinkAction.Throw:
-                throw new FtpException("Symlinks are not supported: {0}", RemotePath.Combine(directory, item.Name));
+                throw new FtpException("Symlinks are not supported: {0}", FtpPath.Combine(directory, item.Name));
             case SearchSymlinkAction.Follow:
                 AddFolder(directory, item);
                 break;

@@ -1,15 +1,17 @@
+using Limilabs.FTP;
+
 internal class ResponseReader
 {
 	private const string FirewallHint = "Please make sure that antivirus and firewall software are disabled or configured correctly.";
 
-	private readonly __0_0__0 lineReader;
+	private readonly ReadableConnection lineReader;
 
 	private readonly System.Text.Encoding encoding;
 
 	public ResponseReader(System.IO.Stream stream, System.Text.Encoding encoding)
 	{
 		this.encoding = encoding;
-		this.lineReader = new __0_0__0(stream);
+		this.lineReader = new ReadableConnection(stream);
 	}
 
 	public string ReadLine()
@@ -22,17 +24,17 @@ internal class ResponseReader
 		byte[] array;
 		try
 		{
-			array = this.lineReader.___();
+			array = this.lineReader.ReadLine();
 			if (array == null)
 			{
-				throw new System.Exception(_____0._0("0w3PtroaElbIwo5OracGFru7ADizSpnUpa508mwCJ1UroZM3ghPdziMgTNNSFB+3"));
+				throw new System.Exception(StringDecryptor.Decrypt("0w3PtroaElbIwo5OracGFru7ADizSpnUpa508mwCJ1UroZM3ghPdziMgTNNSFB+3"));
 			}
 		}
 		catch (System.Exception innerException)
 		{
-			throw new Limilabs.FTP.Client.FtpException(innerException.Message + _____0._0(""), innerException);
+			throw new Limilabs.FTP.Client.FtpException(innerException.Message + StringDecryptor.Decrypt(""), innerException);
 		}
-		Limilabs.FTP.Log.__00(array);
+		Limilabs.FTP.Log.WriteReceived(array);
 		return array;
 	}
 
@@ -46,7 +48,7 @@ internal class ResponseReader
 		byte[] array;
 		try
 		{
-			array = await this.lineReader.__00_();
+			array = await this.lineReader.ReadLineAsync();
 			if (array == null)
 			{
 				throw new System.Exception("Tried to read a line. No data received.");
@@ -56,7 +58,7 @@ internal class ResponseReader
 		{
 			throw new Limilabs.FTP.Client.FtpException(innerException.Message + " " + FirewallHint, innerException);
 		}
-		Limilabs.FTP.Log.__00(array);
+		Limilabs.FTP.Log.WriteReceived(array);
 		return array;
 	}
 
@@ -66,18 +68,18 @@ internal class ResponseReader
 		{
 			if (Limilabs.FTP.Log.Enabled)
 			{
-				byte[] array = this.lineReader.__00(count);
-				Limilabs.FTP.Log.__0_(array);
+				byte[] array = this.lineReader.Read(count);
+				Limilabs.FTP.Log.WriteReceivedData(array);
 				destination.Write(array, 0, count);
 			}
 			else
 			{
-				this.lineReader.__0_(count, destination);
+				this.lineReader.Read(count, destination);
 			}
 		}
 		catch (System.Exception innerException)
 		{
-			throw new Limilabs.FTP.Client.FtpException(innerException.Message + _____0._0(""), innerException);
+			throw new Limilabs.FTP.Client.FtpException(innerException.Message + StringDecryptor.Decrypt(""), innerException);
 		}
 	}
 
@@ -87,13 +89,13 @@ internal class ResponseReader
 		{
 			if (Limilabs.FTP.Log.Enabled)
 			{
-				byte[] array = await this.lineReader.__0_0(count);
-				Limilabs.FTP.Log.__0_(array);
+				byte[] array = await this.lineReader.ReadAsync(count);
+				Limilabs.FTP.Log.WriteReceivedData(array);
 				destination.Write(array, 0, count);
 			}
 			else
 			{
-				await this.lineReader.__0__(count, destination);
+				await this.lineReader.ReadAsync(count, destination);
 			}
 		}
 		catch (System.Exception innerException)

@@ -1,4 +1,5 @@
 using System;
+using Limilabs.FTP.Licensing;
 
 /// <summary>
 /// Code executed before/after search.
@@ -7,7 +8,7 @@ static class SearchValidation
 {
     public static void Validate(string path)
     {
-        Guard.NotNull(path, "path");
+        GuardAgainstUtility.IsNotNull(path, "path");
 
         if (path.Contains("[") || path.Contains("]"))
         {

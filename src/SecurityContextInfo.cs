@@ -2,13 +2,13 @@ using System.IO;
 
 internal class SecurityContextInfo
 {
-	private __0__00_.SSPIHandle credentialHandle;
+	private NativeMethods.SSPIHandle credentialHandle;
 
-	private __0__00_.SSPIHandle contextHandle;
+	private NativeMethods.SSPIHandle contextHandle;
 
 	private Stream stream;
 
-	public __0__00_.SSPIHandle CredentialHandle
+	public NativeMethods.SSPIHandle CredentialHandle
 	{
 		get
 		{
@@ -20,7 +20,7 @@ internal class SecurityContextInfo
 		}
 	}
 
-	public __0__00_.SSPIHandle ContextHandle
+	public NativeMethods.SSPIHandle ContextHandle
 	{
 		get
 		{

@@ -1,70 +1,73 @@
+using Limilabs.FTP;
+using Limilabs.FTP.Client;
+
 internal class ServerTypeDetector
 {
-	public ___00_0_ Detect(string text)
+	public KnownServer Detect(string text)
 	{
 		if (string.IsNullOrEmpty(text))
 		{
-			return ___00_0_._0;
+			return KnownServer._0;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.___0;
+			return KnownServer.___0;
 		}
-		if (text.Contains(_____0._0("q61K7FOtfFWuGi3yulCpPA==")))
+		if (text.Contains(StringDecryptor.Decrypt("q61K7FOtfFWuGi3yulCpPA==")))
 		{
-			return ___00_0_.___;
+			return KnownServer.___;
 		}
-		if (text.Contains(_____0._0("awStr3hyiHDP+pfu6WisLw==")))
+		if (text.Contains(StringDecryptor.Decrypt("awStr3hyiHDP+pfu6WisLw==")))
 		{
-			return ___00_0_.__;
+			return KnownServer.__;
 		}
-		if (text.Contains(_____0._0("9x0ido7/zacfBsmeOuIm0g==")))
+		if (text.Contains(StringDecryptor.Decrypt("9x0ido7/zacfBsmeOuIm0g==")))
 		{
-			return ___00_0_.__0;
+			return KnownServer.__0;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.____;
+			return KnownServer.____;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.__000;
+			return KnownServer.__000;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.__00_;
+			return KnownServer.__00_;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.__0_;
+			return KnownServer.__0_;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.__0__;
+			return KnownServer.__0__;
 		}
-		if (text.Contains(_____0._0("5BPUX/Wvud3JDMpTitifxQ==")))
+		if (text.Contains(StringDecryptor.Decrypt("5BPUX/Wvud3JDMpTitifxQ==")))
 		{
-			return ___00_0_.___00;
+			return KnownServer.___00;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.__00;
+			return KnownServer.__00;
 		}
-		if (text.Contains(_____0._0("JE72uM+OGxoAbp6KdsPOWQ==")))
+		if (text.Contains(StringDecryptor.Decrypt("JE72uM+OGxoAbp6KdsPOWQ==")))
 		{
-			return ___00_0_.__0_0;
+			return KnownServer.__0_0;
 		}
-		if (text.Contains(_____0._0("")))
+		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
-			return ___00_0_.___0_;
+			return KnownServer.___0_;
 		}
-		return ___00_0_._0;
+		return KnownServer._0;
 	}
 
-	public ___00_0_ Detect(Limilabs.FTP.Client.FtpResponse response)
+	public KnownServer Detect(Limilabs.FTP.Client.FtpResponse response)
 	{
-		___00_0_ result = this.Detect(response.Message);
-		if (result == ___00_0_._0)
+		KnownServer result = this.Detect(response.Message);
+		if (result == KnownServer._0)
 		{
 			return this.Detect(response.EndLine);
 		}

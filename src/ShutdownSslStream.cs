@@ -1,5 +1,6 @@
 using System.IO;
 using System.Net.Security;
+using Limilabs.FTP;
 
 internal class ShutdownSslStream : SslStream
 {
@@ -18,7 +19,7 @@ internal class ShutdownSslStream : SslStream
 		{
 			try
 			{
-				__0__0_0._0(this);
+				SslStreamInspector.Shutdown(this);
 				base.Flush();
 			}
 			finally

@@ -21,7 +21,7 @@ internal class SslStreamFactory
 
 	public SslStream Create(Stream innerStream)
 	{
-		return new __0__0__(innerStream, leaveInnerStreamOpen: false, this.Configuration.ValidateServerCertificate, this.Configuration.SelectLocalCertificate);
+		return new ShutdownSslStream(innerStream, leaveInnerStreamOpen: false, this.Configuration.ValidateServerCertificate, this.Configuration.SelectLocalCertificate);
 	}
 
 	public void Authenticate(SslStream sslStream)

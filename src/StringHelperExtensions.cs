@@ -1,4 +1,5 @@
 using System;
+using Limilabs.FTP.Licensing;
 
 internal static class StringHelperExtensions
 {
@@ -9,7 +10,7 @@ internal static class StringHelperExtensions
 
     public static bool ExtendedStartsWith(this string value, string find)
     {
-        Ensure.NotNullOrEmpty(find, "find");
+        GuardAgainstUtility.IsNotEmpty(find, "find");
         if (value == null)
         {
             return false;
@@ -33,7 +34,7 @@ internal static class StringHelperExtensions
 
     public static bool ExtendedContains(this string context, string find)
     {
-        Ensure.NotNullOrEmpty(find, "find");
+        GuardAgainstUtility.IsNotEmpty(find, "find");
         return context.ToUpperInvariant().Contains(find.ToUpperInvariant());
     }
 }

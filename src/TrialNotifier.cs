@@ -2,18 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
+using Limilabs.FTP;
+using Limilabs.FTP.Client;
+using Limilabs.FTP.Licensing;
+using Limilabs.PublicKeyChecker;
 
 internal class TrialNotifier
 {
-	internal static string TrialTitle = _____0._0("T8nDrXxjcLrM7IcDVJF8i9YIhWV2x6TQdOCPmfmjKCg=");
+	internal static string TrialTitle = StringDecryptor.Decrypt("T8nDrXxjcLrM7IcDVJF8i9YIhWV2x6TQdOCPmfmjKCg=");
 
-	internal static string PurchaseLinkText = _____0._0("97pxRUyKhPCtQONAdAT9LhRyg481dQMCjgQacT0V4DvLjubDaCRNtkiO0OM0Sek3y9idWN4+u6pElZIkH34nXA==");
+	internal static string PurchaseLinkText = StringDecryptor.Decrypt("97pxRUyKhPCtQONAdAT9LhRyg481dQMCjgQacT0V4DvLjubDaCRNtkiO0OM0Sek3y9idWN4+u6pElZIkH34nXA==");
 
-	internal static string TrialExpiredMessage = _____0._0("/of6kVxBd0jQ5KTqRjNAVs65L2SC4VqwdIb0+VUmHWTmEiKCPlcWmm3+1ShYOIG6");
+	internal static string TrialExpiredMessage = StringDecryptor.Decrypt("/of6kVxBd0jQ5KTqRjNAVs65L2SC4VqwdIb0+VUmHWTmEiKCPlcWmm3+1ShYOIG6");
 
-	private readonly __0____ licenseService;
+	private readonly ILicenseManager licenseService;
 
-	private readonly __0_0_0 reminderScheduler;
+	private readonly LicenseMonitor reminderScheduler;
 
 	private static TrialNotifier instance;
 
@@ -31,7 +35,7 @@ internal class TrialNotifier
 
 	static TrialNotifier()
 	{
-		TrialNotifier.Instance = new TrialNotifier(___0_0_.____0);
+		TrialNotifier.Instance = new TrialNotifier(Lic.Instance);
 	}
 
 	private readonly Random random = new Random();
@@ -40,10 +44,10 @@ internal class TrialNotifier
 
 	private readonly object syncRoot = new object();
 
-	public TrialNotifier(__0____ service)
+	public TrialNotifier(ILicenseManager service)
 	{
 		this.licenseService = service;
-		this.reminderScheduler = new __0_0_0(this.licenseService, new Action<__0____>(this.ShowReminder));
+		this.reminderScheduler = new LicenseMonitor(this.licenseService, new Action<ILicenseManager>(this.ShowReminder));
 	}
 
 	private void ThrowIfOldTrial()
@@ -56,7 +60,7 @@ internal class TrialNotifier
 
 	private bool IsLicensed()
 	{
-		return this.licenseService.GetLicenseStatus() == ___0000.____;
+		return this.licenseService.GetLicenseStatus() == LicenseStatus.Valid;
 	}
 
 	public string GetTitle()
@@ -65,7 +69,7 @@ internal class TrialNotifier
 		{
 			return TrialNotifier.TrialTitle;
 		}
-		return _____0._0("5lplqebcWXONKAehE4qA0Q==");
+		return StringDecryptor.Decrypt("5lplqebcWXONKAehE4qA0Q==");
 	}
 
 	private bool ShouldMark()
@@ -102,27 +106,27 @@ internal class TrialNotifier
 
 	internal string AppendTrialNotice(string value)
 	{
-		string text = ___000_0.____(value);
-		if (string.IsNullOrEmpty(text) || ___000_0.__000(text) == null)
+		string text = FtpPath.GetFileName(value);
+		if (string.IsNullOrEmpty(text) || FtpPath.GetExtension(text) == null)
 		{
 			return value;
 		}
-		return ___000_0.__00_(value) + _____0._0("") + text;
+		return FtpPath.GetFolder(value) + StringDecryptor.Decrypt("") + text;
 	}
 
 	internal void StartReminders()
 	{
 		if (!this.IsLicensed())
 		{
-			this.reminderScheduler._0();
+			this.reminderScheduler.Start();
 		}
 	}
 
-	private void ShowReminder(__0____ service)
+	private void ShowReminder(ILicenseManager service)
 	{
-		__0____ reminderService = service;
+		ILicenseManager reminderService = service;
 		Thread.Sleep(TimeSpan.FromMinutes(5.0));
 		this.ThrowIfOldTrial();
-		__00_00_.__0<DialogResult>(new Func<DialogResult>(() => { return new LicenseReminderForm(reminderService).ShowDialog(); }));
+		ErrorHandling.NoThrowReturn<DialogResult>(new Func<DialogResult>(() => { return new LicenseReminderForm(reminderService).ShowDialog(); }));
 	}
 }

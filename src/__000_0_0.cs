@@ -1,10 +1,11 @@
 using System;
+using Limilabs.FTP;
 
 internal class UnixFtpItemParser : IFtpItemParser
 {
     public Limilabs.FTP.Client.FtpItem Parse(string item)
     {
-        var blocks = new LineSplitter(item).Split(int.MaxValue);
+        var blocks = new WordParser(item).Parse(int.MaxValue);
 
         if (blocks.Count < 3)
         { return null; }
@@ -21,19 +22,19 @@ internal class UnixFtpItemParser : IFtpItemParser
         { return null; }
 
         var ftpItem = new Limilabs.FTP.Client.FtpItem(item);
-        var firstChar = blocks[0].Text[0];
+        var firstChar = blocks[0].Value[0];
         ftpItem.IsFolder = firstChar == 'd';
         ftpItem.IsSymlink = firstChar == 'l';
         ftpItem.IsFile = firstChar == '-';
 
-        var rights = blocks[0].Text.Substring(1);
+        var rights = blocks[0].Value.Substring(1);
         if (rights.Length == 9)
         {
             ftpItem.UnixPermissions = new Limilabs.FTP.Client.UnixPermissionSet();
             ftpItem.UnixPermissions.ParseText(rights);
         }
 
-        ftpItem.Size = long.Parse(blocks[dateIndex - 1].Text);
+        ftpItem.Size = long.Parse(blocks[dateIndex - 1].Value);
         ftpItem.ModifyDate = date.Value;
         ftpItem.Name = item.Substring(dateEndIndex + 1);
 
@@ -51,7 +52,7 @@ internal class UnixFtpItemParser : IFtpItemParser
     }
 
     private static System.DateTime? TryGetDate(
-        System.Collections.Generic.List<TextBlock> blocks,
+        System.Collections.Generic.List<Token> blocks,
         out int dateIndex, out int dateEndIndex)
     {
         System.DateTime? result = null;
@@ -59,16 +60,16 @@ internal class UnixFtpItemParser : IFtpItemParser
         dateEndIndex = -1;
         for (int i = 0; i < blocks.Count - 3; i++)
         {
-            var month = blocks[i].Text;
-            var day = blocks[i + 1].Text;
+            var month = blocks[i].Value;
+            var day = blocks[i + 1].Value;
             var timeOrYear = blocks[i + 2];
 
             System.DateTime date;
-            if (TryGetDate(month, day, timeOrYear.Text, out date))
+            if (TryGetDate(month, day, timeOrYear.Value, out date))
             {
                 result = date;
                 dateIndex = i;
-                dateEndIndex = timeOrYear.Position + timeOrYear.Text.Length;
+                dateEndIndex = timeOrYear.Position + timeOrYear.Value.Length;
             }
         }
         return result;
@@ -76,7 +77,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
 
     private static System.DateTime? TryGetDateByTime(
-        System.Collections.Generic.List<TextBlock> blocks,
+        System.Collections.Generic.List<Token> blocks,
         out int dateIndex, out int dateEndIndex)
     {
         System.DateTime? result = null;
@@ -84,21 +85,21 @@ internal class UnixFtpItemParser : IFtpItemParser
         dateEndIndex = -1;
         for (int i = 0; i < blocks.Count - 2; i++)
         {
-            var date = blocks[i].Text + "-" + blocks[i + 1].Text;
+            var date = blocks[i].Value + "-" + blocks[i + 1].Value;
 
             System.DateTime resultTmp;
             if (TryGetDateByTime(date, out resultTmp))
             {
                 result = resultTmp;
                 dateIndex = i;
-                dateEndIndex = blocks[i + 1].Position + blocks[i + 1].Text.Length;
+                dateEndIndex = blocks[i + 1].Position + blocks[i + 1].Value.Length;
             }
         }
         return result;
     }
 
     private static System.DateTime? TryGetDateByYear(
-        System.Collections.Generic.List<TextBlock> blocks,
+        System.Collections.Generic.List<Token> blocks,
         out int dateIndex, out int dateEndIndex)
     {
         System.DateTime? result = null;
@@ -106,15 +107,15 @@ internal class UnixFtpItemParser : IFtpItemParser
         dateEndIndex = -1;
         for (int i = 0; i < blocks.Count - 2; i++)
         {
-            var dayAndMonth = blocks[i].Text;
+            var dayAndMonth = blocks[i].Value;
             var yearOrTime = blocks[i + 1];
 
             System.DateTime resultTmp;
-            if (TryGetDateByYear(dayAndMonth, yearOrTime.Text, out resultTmp))
+            if (TryGetDateByYear(dayAndMonth, yearOrTime.Value, out resultTmp))
             {
                 result = resultTmp;
                 dateIndex = i;
-                dateEndIndex = yearOrTime.Position + yearOrTime.Text.Length;
+                dateEndIndex = yearOrTime.Position + yearOrTime.Value.Length;
             }
         }
         return result;
@@ -130,7 +131,7 @@ internal class UnixFtpItemParser : IFtpItemParser
         int createdYear;
         if (createTimeOrYear.Contains(":"))
         {
-            now = DateTimeProvider.Now;
+            now = DateTimeMoq.DateTime;
             createdYear = now.Year;
             System.TimeSpan.TryParse(createTimeOrYear, out time);
             timeProvided = true;
@@ -155,7 +156,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
         if (timeProvided)
         {
-            if (createdDate > DateTimeProvider.Now.Date)
+            if (createdDate > DateTimeMoq.DateTime.Date)
             {
                 createdDate = createdDate.AddYears(-1);
             }
@@ -175,7 +176,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
         if (createTimeOrYear.Contains(":"))
         {
-            now = DateTimeProvider.Now;
+            now = DateTimeMoq.DateTime;
             createdYear = now.Year;
             System.TimeSpan.TryParse(createTimeOrYear, out time);
             timeProvided = true;
@@ -198,7 +199,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
         if (timeProvided)
         {
-            if (createdDate > DateTimeProvider.Now.Date)
+            if (createdDate > DateTimeMoq.DateTime.Date)
             {
                 createdDate = createdDate.AddYears(-1);
             }
@@ -279,34 +280,34 @@ internal class DosFtpItemParser : IFtpItemParser
 
     public Limilabs.FTP.Client.FtpItem Parse(string item)
     {
-        var blocks = new LineSplitter(item).Split(4);
+        var blocks = new WordParser(item).Parse(4);
 
         var ftpItem = new Limilabs.FTP.Client.FtpItem(item);
 
-        var date = blocks[0].Text + "-" + blocks[1].Text;
+        var date = blocks[0].Value + "-" + blocks[1].Value;
         ftpItem.ModifyDate = DateTime.ParseExact(date, Formats, System.Globalization.CultureInfo.InvariantCulture,
             System.Globalization.DateTimeStyles.None);
 
-        ftpItem.IsFolder = blocks[2].Text == "<DIR>";
+        ftpItem.IsFolder = blocks[2].Value == "<DIR>";
         ftpItem.IsFile = !ftpItem.IsFolder;
 
         if (!ftpItem.IsFolder)
         {
-            ftpItem.Size = long.Parse(blocks[2].Text);
+            ftpItem.Size = long.Parse(blocks[2].Value);
         }
 
-        ftpItem.Name = blocks[3].Text;
+        ftpItem.Name = blocks[3].Value;
         return ftpItem;
     }
 
 
     public static bool CanRead(string item)
     {
-        var blocks = new LineSplitter(item).Split(4);
+        var blocks = new WordParser(item).Parse(4);
         for (int i = 0; i < blocks.Count - 2; i++)
         {
-            var date0 = blocks[i].Text;
-            var date1 = blocks[i + 1].Text;
+            var date0 = blocks[i].Value;
+            var date1 = blocks[i + 1].Value;
 
             if (TryGetDate(date0, date1))
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using Limilabs.FTP;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.FTP
 {
@@ -20,7 +21,7 @@ namespace Limilabs.FTP
 
         internal BasicConstant(string name)
         {
-            Guard.NotNull(name, "'Name' attribute not found!");
+            GuardAgainstUtility.IsNotNull(name, "'Name' attribute not found!");
 
             Name = name.Trim();
         }
@@ -38,7 +39,7 @@ namespace Limilabs.FTP
             if (ReferenceEquals(this, other))
                 return true;
 
-            return StringHelper.AreEqual(other.Name, Name);
+            return StringHelperExtensions.ValueEquals(other.Name, Name);
         }
         /// <summary>
         /// Returns a value indicating whether the current value equals to the specified object.

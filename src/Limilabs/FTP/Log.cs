@@ -10,7 +10,7 @@ namespace Limilabs.FTP
     [System.Runtime.InteropServices.ComVisible(true)]
     public class Log
     {
-        private static readonly Encoding _encoding = Encodings.Default;
+        private static readonly Encoding _encoding = MinimalEncoders.Utf1252;
 
         /// <summary>
         /// If enabled, Log will call every event registered with WriteLine method subscribed.
@@ -29,16 +29,16 @@ namespace Limilabs.FTP
             get
             {
                 if (!_enabled.HasValue)
-                    _enabled = Bridge.Global(() => LogSettings.Enabled);
+                    _enabled = ErrorHandling.NoThrowReturn(() => TraceSourceLogger.Enabled);
                 return _enabled.Value;
             }
             set
             {
                 _enabled = value;
-                Bridge.Global(() =>
+                ErrorHandling.NoThrowReturn(() =>
                                {
                                    var val = value;
-                                   LogSettings.Enabled = val;
+                                   TraceSourceLogger.Enabled = val;
                                    return val;
                                });
             }
@@ -57,7 +57,7 @@ namespace Limilabs.FTP
 
             _writer.Info(log);
 
-            Bridge.Invoke(() => RaiseWriteLine(log));
+            ErrorHandling.NoThrow(() => RaiseWriteLine(log));
         }
         internal static void WriteReceived(byte[] data)
         {
@@ -95,8 +95,8 @@ namespace Limilabs.FTP
                 lock (_lock)
                     if (_writer == null)
                     {
-                        _writer = LogWriterFactory.Create();
-                        Bridge.Invoke(() => Write(AssemblyHelper.Get().GetName().Version.ToString()));
+                        _writer = LoggerFactory.Create();
+                        ErrorHandling.NoThrow(() => Write(ConventionProperties.CurrentAssembly().GetName().Version.ToString()));
                     }
         }
 

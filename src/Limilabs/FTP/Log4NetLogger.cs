@@ -4,7 +4,7 @@ using System.Reflection;
 namespace Limilabs.FTP
 {
     [ClassId(235)]
-    class Log4NetLogger : __00_0_
+    class Log4NetLogger : LogWriter
     {
         const string AssemblyName = "log4net";
         const string LoggerName = "Ftp.dll";

@@ -3,7 +3,7 @@ namespace Limilabs.FTP
     [ClassId(22)]
     static class LoggerFactory
     {
-        public static __00_0_ Create()
+        public static LogWriter Create()
         {
             var log4Net = new Log4NetLogger();
             if (log4Net.Initialize())

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.FTP
 {
@@ -20,7 +21,7 @@ namespace Limilabs.FTP
         }
 
         public List<Token> Parse( int count ) {
-            __000_00.__0( count > 1, StringDecryptor.Decrypt( "" ) );
+            GuardAgainstUtility.IsTrue( count > 1, StringDecryptor.Decrypt( "" ) );
 
             List<Token> list = new List<Token>();
 

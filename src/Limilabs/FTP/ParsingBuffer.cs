@@ -1,3 +1,5 @@
+using Limilabs.FTP.Licensing;
+
 namespace Limilabs.FTP
 {
     [ClassId(206)]
@@ -11,7 +13,7 @@ namespace Limilabs.FTP
         }
 
         public ParsingBuffer( string text ) {
-            __000_00._0( text, StringDecryptor.Decrypt("")  );
+            GuardAgainstUtility.IsNotNull( text, StringDecryptor.Decrypt("")  );
             this.text = text;
             Reset();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.FTP
 {
@@ -35,7 +36,7 @@ namespace Limilabs.FTP
         /// <param name="source">Where to read from.</param>
         public ReadableConnection(Stream source)
         {
-            Guard.NotNull(source, "Stream source can not be null");
+            GuardAgainstUtility.IsNotNull(source, "Stream source can not be null");
             this.source = source;
         }
 
@@ -86,7 +87,7 @@ namespace Limilabs.FTP
                 }
                 catch (Exception ex)
                 {
-                    var read = Encodings.Default.GetString(s.ToArray());
+                    var read = MinimalEncoders.Utf1252.GetString(s.ToArray());
                     throw new Exception($"Tried to read a line. Only '{read}' received.", ex);
                 }
 
@@ -203,7 +204,7 @@ namespace Limilabs.FTP
                 }
                 catch (Exception ex)
                 {
-                    var read = Encodings.Default.GetString(s.ToArray());
+                    var read = MinimalEncoders.Utf1252.GetString(s.ToArray());
                     throw new Exception($"Tried to read a line. Only '{read}' received.", ex);
                 }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Reflection;
 using System.Security.Cryptography;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.FTP
 {
@@ -12,14 +13,14 @@ namespace Limilabs.FTP
         static readonly byte[] key;
         static readonly byte[] iv;
 
-        static readonly _0<int, string> cache;
+        static readonly SafeConcurrentDictionary<int, string> cache;
         #region Constructor
         static StringDecryptor()
         {
-            cache = new _0<int, string>();
+            cache = new SafeConcurrentDictionary<int, string>();
             var sha1 = SHA1.Create();
-            var sha11 = sha1.ComputeHash(__00____._0().GetName().GetPublicKey());
-            var sha12 = sha1.ComputeHash(GetCodeLength(__00____._0()));
+            var sha11 = sha1.ComputeHash(ConventionProperties.CurrentAssembly().GetName().GetPublicKey());
+            var sha12 = sha1.ComputeHash(GetCodeLength(ConventionProperties.CurrentAssembly()));
             key = FirstBytes(sha11);
             iv = FirstBytes(sha12);
         }
@@ -49,7 +50,7 @@ namespace Limilabs.FTP
 
         static byte[] GetCodeLength(Assembly assembly)
         {
-            var methods = typeof(___0_0_).GetTypeInfo().DeclaredMethods;
+            var methods = typeof(Lic).GetTypeInfo().DeclaredMethods;
             var totalLength = 0;
             foreach (var method in methods)
             {

@@ -6,13 +6,13 @@ using System;
 namespace Limilabs.FTP
 {
     [ClassId(303)]
-    class TraceSourceLogger : __00_0_
+    class TraceSourceLogger : LogWriter
     {
         static readonly TraceSource Source = new TraceSource( StringDecryptor.Decrypt( "5lplqebcWXONKAehE4qA0Q==" ) );
 
         public TraceSourceLogger()
         {
-            __00_00_.__(ConfigureTraceListener);
+            ErrorHandling.NoThrow(ConfigureTraceListener);
         }
 
         void ConfigureTraceListener()

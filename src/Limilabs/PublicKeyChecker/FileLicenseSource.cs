@@ -1,11 +1,12 @@
 using System;
 using System.IO;
 using Limilabs.FTP;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.PublicKeyChecker
 {
     [ClassId(114)]
-    class FileLicenseSource : __0___0
+    class FileLicenseSource : ILicenseDataManager
     {
         readonly string path;
 
@@ -33,11 +34,11 @@ namespace Limilabs.PublicKeyChecker
         {
             try
             {
-                return File.Exists(path);
+                return System.IO.File.Exists(path);
             }
             catch (Exception e)
             {
-                Log.__(e.Message);
+                Log.Write(e.Message);
                 return false;
             }
         }
@@ -54,7 +55,7 @@ namespace Limilabs.PublicKeyChecker
             {
             }
 
-            return __0_0_0_._0(path);
+            return File.ReadAllText(path);
         }
 
         public string GetPath() {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Limilabs.FTP;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.PublicKeyChecker
 {
@@ -8,11 +9,11 @@ namespace Limilabs.PublicKeyChecker
     class LicenseMonitor
     {
         static readonly object SyncRoot = new object();
-        readonly __0____ license;
-        readonly Action<__0____> onInvalid;
+        readonly ILicenseManager license;
+        readonly Action<ILicenseManager> onInvalid;
         volatile bool started;
 
-        public LicenseMonitor(__0____ license, Action<__0____> onInvalid) {
+        public LicenseMonitor(ILicenseManager license, Action<ILicenseManager> onInvalid) {
             this.license = license;
             this.onInvalid = onInvalid;
         }
@@ -41,7 +42,7 @@ namespace Limilabs.PublicKeyChecker
 
         void Run()
         {
-            while (license.GetLicenseStatus() != ___0000.____)
+            while (license.GetLicenseStatus() != LicenseStatus.Valid)
             {
                 onInvalid.Invoke(license);
             }

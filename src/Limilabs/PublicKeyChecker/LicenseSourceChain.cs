@@ -1,21 +1,22 @@
 using System.Collections.Generic;
 using Limilabs.FTP;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.PublicKeyChecker
 {
     [ClassId(130)]
-    class LicenseSourceChain : __0___0
+    class LicenseSourceChain : ILicenseDataManager
     {
-        List<__0___0> sources;
-        public List<__0___0> Sources {
+        List<ILicenseDataManager> sources;
+        public List<ILicenseDataManager> Sources {
             get { return sources; }
             private set { sources = value; }
         }
 
-        public LicenseSourceChain( params __0___0[] sources ) {
-            __000_00.__0( sources.Length != 0, StringDecryptor.Decrypt( "" ) );
+        public LicenseSourceChain( params ILicenseDataManager[] sources ) {
+            GuardAgainstUtility.IsTrue( sources.Length != 0, StringDecryptor.Decrypt( "" ) );
 
-            Sources = new List<__0___0>( sources );
+            Sources = new List<ILicenseDataManager>( sources );
         }
 
         public bool IsLicensePresent()

@@ -2,11 +2,12 @@ using System;
 using System.Reflection;
 using System.Security.Cryptography;
 using Limilabs.FTP;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.PublicKeyChecker
 {
     [ClassId( 191 )]
-    class PublicKeyProvider : ___00_0
+    class PublicKeyProvider : IPublicKeyProvider
     {
         static readonly byte[] RsaMagic = new byte[] { 0x52, 0x53, 0x41, 0x31 };
 
@@ -37,19 +38,19 @@ namespace Limilabs.PublicKeyChecker
         }
 
         static byte[] GetAssemblyPublicKey( Assembly assembly ) {
-            __000_00._0( assembly, StringDecryptor.Decrypt( "" ) );
+            GuardAgainstUtility.IsNotNull( assembly, StringDecryptor.Decrypt( "" ) );
 
             return assembly.GetName().GetPublicKey();
         }
 
-        public __000000 GetPublicKey()
+        public LicensePublicKey GetPublicKey()
         {
-            var keyInBytes = StripHeader(GetAssemblyPublicKey(__00____._0()));
+            var keyInBytes = StripHeader(GetAssemblyPublicKey(ConventionProperties.CurrentAssembly()));
 
             RSACryptoServiceProvider RSA = new RSACryptoServiceProvider();
             RSA.ImportCspBlob(keyInBytes);
 
-            return new __000000() { _0 = RSA };
+            return new LicensePublicKey() { Algorithm = RSA };
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Limilabs.FTP.Client
 		public AuthMethod Method { get { return this.method; } private set { this.method = value; } }
 
 		internal AuthExtension()
-			: base(_____0._0("Q3T2E5I2f9D7vC8Xsna7Zw=="))
+			: base(StringDecryptor.Decrypt("Q3T2E5I2f9D7vC8Xsna7Zw=="))
 		{
 		}
 

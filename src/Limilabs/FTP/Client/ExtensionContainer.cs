@@ -54,10 +54,10 @@ namespace Limilabs.FTP.Client
 		internal void Parse(IEnumerable<string> lines)
 		{
 			this.extensions.Clear();
-			___0000_ parser = new ___0000_();
+			FtpExtensionParser parser = new FtpExtensionParser();
 			foreach (string text in lines)
 			{
-				this.extensions.Add(parser.__(text));
+				this.extensions.Add(parser.Parse(text));
 			}
 			this.SupportsMLST = this.Supports(FtpExtension.MLST);
 			this.SupportsMFMT = this.Supports(FtpExtension.MFMT);

@@ -14,8 +14,8 @@ namespace Limilabs.FTP.Client
         {
         }
 
-        public static FtpDataType Binary = new FtpDataType(EncodedStrings.Get("1Rky55jrmFQWQJr4LjgIeQ=="));
-        public static FtpDataType Ascii  = new FtpDataType(EncodedStrings.Get("B8eV+eRuLYOuT5Hf3fC3HA=="));
-        public static FtpDataType Ebcdic = new FtpDataType(EncodedStrings.Get("dNaoPwtu4i8jWUtgdnPGIg=="));
+        public static FtpDataType Binary = new FtpDataType(StringDecryptor.Decrypt("1Rky55jrmFQWQJr4LjgIeQ=="));
+        public static FtpDataType Ascii  = new FtpDataType(StringDecryptor.Decrypt("B8eV+eRuLYOuT5Hf3fC3HA=="));
+        public static FtpDataType Ebcdic = new FtpDataType(StringDecryptor.Decrypt("dNaoPwtu4i8jWUtgdnPGIg=="));
     }
 }

@@ -23,31 +23,31 @@ namespace Limilabs.FTP.Client
 
         public static RestExtension Rest        = new RestExtension();
         public static MLSTExtension MLST        = new MLSTExtension();
-        public static FtpExtension MFMT         = new FtpExtension(EncodedStrings.Get("zQu6DeXPONcofTiwKdDMBA=="));
-        public static FtpExtension MDTM         = new FtpExtension(EncodedStrings.Get("cvaDPTipc2q+7c3Ade4YpA=="));
-        public static FtpExtension UTF8         = new FtpExtension(EncodedStrings.Get("nXKXIrKkh3TUN4iVM6ZV1Q=="));
-        public static FtpExtension Size         = new FtpExtension(EncodedStrings.Get("→i+ǉ5勯"));
-        public static FtpExtension Clnt         = new FtpExtension(EncodedStrings.Get("嚂⯱癊⪈뉓븠˳銗턥㚈쫃ꮲ覎쬐"));
+        public static FtpExtension MFMT         = new FtpExtension(StringDecryptor.Decrypt("zQu6DeXPONcofTiwKdDMBA=="));
+        public static FtpExtension MDTM         = new FtpExtension(StringDecryptor.Decrypt("cvaDPTipc2q+7c3Ade4YpA=="));
+        public static FtpExtension UTF8         = new FtpExtension(StringDecryptor.Decrypt("nXKXIrKkh3TUN4iVM6ZV1Q=="));
+        public static FtpExtension Size         = new FtpExtension(StringDecryptor.Decrypt("→i+ǉ5勯"));
+        public static FtpExtension Clnt         = new FtpExtension(StringDecryptor.Decrypt("嚂⯱癊⪈뉓븠˳銗턥㚈쫃ꮲ覎쬐"));
         public static ModeExtension Mode        = new ModeExtension();
         public static AuthExtension Auth        = new AuthExtension();
-        public static FtpExtension XCRC         = new FtpExtension(EncodedStrings.Get("寘䇏Ꙛ꿆詬芓ꄧꈻ"));
-        public static FtpExtension XMD5         = new FtpExtension(EncodedStrings.Get("ꮞ齹賻祫"));
-        public static FtpExtension XSHA1        = new FtpExtension(EncodedStrings.Get("XBiHKN+7HvZlakJeyFAp1w=="));
-        public static FtpExtension XSHA256      = new FtpExtension(EncodedStrings.Get("Ꜹﾊ㒘ϫ倀羳渮ൎ휧홐棎ꂅﾪꁬᰖ"));
-        public static FtpExtension XSHA512      = new FtpExtension(EncodedStrings.Get("·㾥Ė儛밨춸浊ꏎ馭쑼獔䙑巉굫癋"));
+        public static FtpExtension XCRC         = new FtpExtension(StringDecryptor.Decrypt("寘䇏Ꙛ꿆詬芓ꄧꈻ"));
+        public static FtpExtension XMD5         = new FtpExtension(StringDecryptor.Decrypt("ꮞ齹賻祫"));
+        public static FtpExtension XSHA1        = new FtpExtension(StringDecryptor.Decrypt("XBiHKN+7HvZlakJeyFAp1w=="));
+        public static FtpExtension XSHA256      = new FtpExtension(StringDecryptor.Decrypt("Ꜹﾊ㒘ϫ倀羳渮ൎ휧홐棎ꂅﾪꁬᰖ"));
+        public static FtpExtension XSHA512      = new FtpExtension(StringDecryptor.Decrypt("·㾥Ė儛밨춸浊ꏎ馭쑼獔䙑巉굫癋"));
     }
 
     internal class FtpExtensionParser
     {
         FtpExtension Create(string name)
         {
-            if (StringUtil.EqualsIgnoreCase(name, FtpExtension.Mode.Name))
+            if (StringHelperExtensions.ValueEquals(name, FtpExtension.Mode.Name))
                 return new ModeExtension();
-            if (StringUtil.EqualsIgnoreCase(name, FtpExtension.Rest.Name))
+            if (StringHelperExtensions.ValueEquals(name, FtpExtension.Rest.Name))
                 return new RestExtension();
-            if (StringUtil.EqualsIgnoreCase(name, FtpExtension.MLST.Name))
+            if (StringHelperExtensions.ValueEquals(name, FtpExtension.MLST.Name))
                 return new MLSTExtension();
-            if (StringUtil.EqualsIgnoreCase(name, FtpExtension.Auth.Name))
+            if (StringHelperExtensions.ValueEquals(name, FtpExtension.Auth.Name))
                 return new AuthExtension();
             return new FtpExtension(name);
         }

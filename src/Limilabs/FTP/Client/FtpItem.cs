@@ -123,7 +123,7 @@ namespace Limilabs.FTP.Client
         public override string ToString()
         {
             if (IsFolder)
-                return EncodedStrings.Get("") + Name + EncodedStrings.Get("");
+                return StringDecryptor.Decrypt("") + Name + StringDecryptor.Decrypt("");
 
             return Name;
         }

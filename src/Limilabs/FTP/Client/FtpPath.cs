@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using Limilabs.FTP.Licensing;
 
 #endregion
 
@@ -21,7 +22,7 @@ namespace Limilabs.FTP.Client
             bool wantsHasPrecedingSlash = StartsWithSeparator(other);
 
             if (!wantsHasPrecedingSlash && !pathHasTrailingSlash)
-                return path + EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ==") + other;
+                return path + StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ==") + other;
 
             if (wantsHasPrecedingSlash && pathHasTrailingSlash)
                 return path + other.Remove(0, 1);
@@ -31,31 +32,31 @@ namespace Limilabs.FTP.Client
 
         static bool StartsWithSeparator(string path)
         {
-            return path.StartsWith(EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ==")) ||
-                    path.StartsWith(EncodedStrings.Get(""));
+            return path.StartsWith(StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ==")) ||
+                    path.StartsWith(StringDecryptor.Decrypt(""));
         }
 
         static bool EndsWithSeparator(string path)
         {
-            return path.EndsWith(EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ==")) ||
-                    path.EndsWith(EncodedStrings.Get(""));
+            return path.EndsWith(StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ==")) ||
+                    path.EndsWith(StringDecryptor.Decrypt(""));
         }
 
         public static string Join(string[] segments)
         {
-            return string.Join(EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ=="), segments);
+            return string.Join(StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ=="), segments);
         }
 
         public static List<string> Split(string path)
         {
-            Guard.ArgumentNotNullOrEmpty(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotEmpty(path, StringDecryptor.Decrypt(""));
 
             char? prefix = null;
             if (IsRooted(path))
                 prefix = path[0];
 
             var servers = new List<string>();
-            string[] segments = path.Split(new[] { EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ==")[0], EncodedStrings.Get("")[0] }, StringSplitOptions.RemoveEmptyEntries);
+            string[] segments = path.Split(new[] { StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ==")[0], StringDecryptor.Decrypt("")[0] }, StringSplitOptions.RemoveEmptyEntries);
 
             servers.AddRange(segments);
 
@@ -67,29 +68,29 @@ namespace Limilabs.FTP.Client
 
         public static bool IsRooted(string path)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
 
             return FirstSeparatorIndex(path) == 0;
         }
 
         public static string ReplaceFileName(string path, string fileName)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
-            Guard.ArgumentNotNull(fileName, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
+            GuardAgainstUtility.IsNotNull(fileName, StringDecryptor.Decrypt(""));
 
             return path.Substring(0, LastSeparatorIndex(path) + 1) + fileName;
         }
 
         public static string GetFileName(string path)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
 
             return path.Substring(LastSeparatorIndex(path) + 1);
         }
 
         public static string GetExtension(string path)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
 
             int i = path.LastIndexOf('.');
             if (i != -1)
@@ -100,27 +101,27 @@ namespace Limilabs.FTP.Client
 
         public static string GetFolder(string path)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
 
             return path.Substring(0, LastSeparatorIndex(path) + 1);
         }
 
         static int LastSeparatorIndex(string path)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
 
-            int posSlash = path.LastIndexOf(EncodedStrings.Get(""));
-            int posBackslash = path.LastIndexOf(EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ=="));
+            int posSlash = path.LastIndexOf(StringDecryptor.Decrypt(""));
+            int posBackslash = path.LastIndexOf(StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ=="));
 
             return Math.Max(posSlash, posBackslash);
         }
 
         static int FirstSeparatorIndex(string path)
         {
-            Guard.ArgumentNotNull(path, EncodedStrings.Get(""));
+            GuardAgainstUtility.IsNotNull(path, StringDecryptor.Decrypt(""));
 
-            int posSlash = path.IndexOf(EncodedStrings.Get(""));
-            int posBackslash = path.IndexOf(EncodedStrings.Get("eaW2MTcravxvxBr7FGIBQQ=="));
+            int posSlash = path.IndexOf(StringDecryptor.Decrypt(""));
+            int posBackslash = path.IndexOf(StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ=="));
 
             if (posSlash == -1)
                 return posBackslash;

@@ -16,15 +16,15 @@ namespace Limilabs.FTP.Client
                 : base(name)
         { }
 
-        public static readonly FtpPermission Append        = new FtpPermission(EncodedStrings.Get("eNnbmxLSQw0LJxK1iV2weA=="));
-        public static readonly FtpPermission CreateFile    = new FtpPermission(EncodedStrings.Get("QqNO6TuDQawisGN2k5OYfg=="));
-        public static readonly FtpPermission Delete        = new FtpPermission(EncodedStrings.Get("o7hyUSZlMWyV1qnRksb5Tw=="));
-        public static readonly FtpPermission ChangeFolder  = new FtpPermission(EncodedStrings.Get("cFT/hHYSFoRKSAAqzDKPZQ=="));
-        public static readonly FtpPermission Rename        = new FtpPermission(EncodedStrings.Get("zkK5vqm++hPDiGpszy9Hvww=="));
-        public static readonly FtpPermission List          = new FtpPermission(EncodedStrings.Get("lnOIsnRRhLirgvEfRUUAFw=="));
-        public static readonly FtpPermission CreateFolder  = new FtpPermission(EncodedStrings.Get("w2bpZOu9/pe9/MAyRV2CAw=="));
-        public static readonly FtpPermission Purge         = new FtpPermission(EncodedStrings.Get("tKNKi0kkXmMzoSKl31qYbQ=="));
-        public static readonly FtpPermission Read          = new FtpPermission(EncodedStrings.Get("T4zj1dFSaKXt0qSNEicbzg=="));
-        public static readonly FtpPermission Write         = new FtpPermission(EncodedStrings.Get("9LEU0Vr9jV7XO/iaQRBuHQ=="));
+        public static readonly FtpPermission Append        = new FtpPermission(StringDecryptor.Decrypt("eNnbmxLSQw0LJxK1iV2weA=="));
+        public static readonly FtpPermission CreateFile    = new FtpPermission(StringDecryptor.Decrypt("QqNO6TuDQawisGN2k5OYfg=="));
+        public static readonly FtpPermission Delete        = new FtpPermission(StringDecryptor.Decrypt("o7hyUSZlMWyV1qnRksb5Tw=="));
+        public static readonly FtpPermission ChangeFolder  = new FtpPermission(StringDecryptor.Decrypt("cFT/hHYSFoRKSAAqzDKPZQ=="));
+        public static readonly FtpPermission Rename        = new FtpPermission(StringDecryptor.Decrypt("zkK5vqm++hPDiGpszy9Hvww=="));
+        public static readonly FtpPermission List          = new FtpPermission(StringDecryptor.Decrypt("lnOIsnRRhLirgvEfRUUAFw=="));
+        public static readonly FtpPermission CreateFolder  = new FtpPermission(StringDecryptor.Decrypt("w2bpZOu9/pe9/MAyRV2CAw=="));
+        public static readonly FtpPermission Purge         = new FtpPermission(StringDecryptor.Decrypt("tKNKi0kkXmMzoSKl31qYbQ=="));
+        public static readonly FtpPermission Read          = new FtpPermission(StringDecryptor.Decrypt("T4zj1dFSaKXt0qSNEicbzg=="));
+        public static readonly FtpPermission Write         = new FtpPermission(StringDecryptor.Decrypt("9LEU0Vr9jV7XO/iaQRBuHQ=="));
     }
 }

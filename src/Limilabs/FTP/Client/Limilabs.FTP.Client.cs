@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using Limilabs.FTP.Client;
+using Limilabs.FTP.Licensing;
+using Limilabs.FTP;
 
 namespace Limilabs.FTP.Client
 {
@@ -189,14 +191,14 @@ namespace Limilabs.FTP.Client
 
 		internal FtpResponse ()
 		{
-			____0__.__0 ();
+			DelayedCheckScheduler.Start();
 			Lines = new List<string>();
 			Code = -1;
 		}
 
 		#region func members
 
-		internal async Task ReadAsync (___0_00_ reader)
+		internal async Task ReadAsync (ResponseReader reader)
 		{
 			FtpResponseLine line = await ReadLineAsync (reader);
 			ParseFirstLine (line);
@@ -205,12 +207,12 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		private static async Task<FtpResponseLine> ReadLineAsync (___0_00_ reader)
+		private static async Task<FtpResponseLine> ReadLineAsync (ResponseReader reader)
 		{
-			return FtpResponseLine.Parse (await reader.__0 ());
+			return FtpResponseLine.Parse (await reader.ReadLineAsync());
 		}
 
-		private async Task ReadRemainingLinesAsync (___0_00_ reader)
+		private async Task ReadRemainingLinesAsync (ResponseReader reader)
 		{
 			while (true) {
 				FtpResponseLine line = await ReadLineAsync (reader);
@@ -222,7 +224,7 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		internal void Read (___0_00_ reader)
+		internal void Read (ResponseReader reader)
 		{
 			FtpResponseLine line = ReadLine (reader);
 			ParseFirstLine (line);
@@ -231,12 +233,12 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		private static FtpResponseLine ReadLine (___0_00_ reader)
+		private static FtpResponseLine ReadLine (ResponseReader reader)
 		{
-			return FtpResponseLine.Parse (reader._0());
+			return FtpResponseLine.Parse (reader.ReadLine());
 		}
 
-		private void ReadRemainingLines (___0_00_ reader)
+		private void ReadRemainingLines (ResponseReader reader)
 		{
 			while (true) {
 				FtpResponseLine line = ReadLine (reader);
@@ -268,7 +270,7 @@ namespace Limilabs.FTP.Client
 		internal static FtpResponse Parse (string text)
 		{
 			FtpResponse response = new FtpResponse ();
-			response.Read (new ___0_00_ (new MemoryStream (Encoding.ASCII.GetBytes (text)), Encoding.ASCII));
+			response.Read (new ResponseReader (new MemoryStream (Encoding.ASCII.GetBytes (text)), Encoding.ASCII));
 			return response;
 		}
 		#endregion
@@ -281,7 +283,7 @@ namespace Limilabs.FTP.Client
 				e.AddRange (Lines);
 				e.Add (EndLine);
 			}
-			return string.Join (_____0._0(""), e.ToArray ());
+			return string.Join (StringDecryptor.Decrypt(""), e.ToArray ());
 		}
 	}
 
@@ -322,9 +324,9 @@ namespace Limilabs.FTP.Client
 		{
 		}
 
-		public static FtpTransferMode Stream = new FtpTransferMode (_____0._0(""));
+		public static FtpTransferMode Stream = new FtpTransferMode (StringDecryptor.Decrypt(""));
 
-		public static FtpTransferMode Zlib = new FtpTransferMode (_____0._0(""));
+		public static FtpTransferMode Zlib = new FtpTransferMode (StringDecryptor.Decrypt(""));
 	}
 
 	[ComVisible(true)]
@@ -334,9 +336,9 @@ namespace Limilabs.FTP.Client
 		{
 		}
 
-		public static IBMListFormat IBM = new IBMListFormat (_____0._0(""));
+		public static IBMListFormat IBM = new IBMListFormat (StringDecryptor.Decrypt(""));
 
-		public static IBMListFormat Unix = new IBMListFormat (_____0._0(""));
+		public static IBMListFormat Unix = new IBMListFormat (StringDecryptor.Decrypt(""));
 	}
 
 	[ComVisible(true)]
@@ -344,12 +346,12 @@ namespace Limilabs.FTP.Client
 	{
 		#region Properties
 
-		private __00___0_ _folderMatcher;
+		private PathMatcher _folderMatcher;
 		/// <summary>
 		/// Matches folders during local search.
 		/// Default value: wildcard matcher.
 		/// </summary>
-		internal __00___0_ FolderMatcher
+		internal PathMatcher FolderMatcher
 		{
 			get
 			{
@@ -360,13 +362,13 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		private __00___0_ _fileMatcher;
+		private PathMatcher _fileMatcher;
 
 		/// <summary>
 		/// Matches files during local search.
 		/// Default value: wildcard matcher.
 		/// </summary>
-		internal __00___0_ FileMatcher
+		internal PathMatcher FileMatcher
 		{
 			get
 			{
@@ -453,12 +455,12 @@ namespace Limilabs.FTP.Client
 		private void UpdateMatchers ()
 		{
 			if (_useRegex) {
-				FolderMatcher = new __00_____ (FolderPattern, IgnoreCase);
-				FileMatcher = new __00_____ (FilePattern, IgnoreCase);
+				FolderMatcher = new RegexMatcher (FolderPattern, IgnoreCase);
+				FileMatcher = new RegexMatcher (FilePattern, IgnoreCase);
 				return;
 			}
-			FolderMatcher = new __0_00000 (FolderPattern, IgnoreCase);
-			FileMatcher = new __0_00000 (FilePattern, IgnoreCase);
+			FolderMatcher = new WildcardMatcher (FolderPattern, IgnoreCase);
+			FileMatcher = new WildcardMatcher (FilePattern, IgnoreCase);
 		}
 
 		private bool _recursive;
@@ -482,7 +484,7 @@ namespace Limilabs.FTP.Client
 		/// <summary>
 		/// Creates new search object.
 		/// </summary>
-		public LocalSearchOptions (): this (_____0._0(""), true)
+		public LocalSearchOptions (): this (StringDecryptor.Decrypt(""), true)
 		{
 		}
 
@@ -493,9 +495,9 @@ namespace Limilabs.FTP.Client
 		/// <param name="recursive">Enables or disables recursive file matching.</param>
 		public LocalSearchOptions (string filePattern, bool recursive)
 		{
-			__000_00.__00 (filePattern, _____0._0(""));
+			GuardAgainstUtility.IsNotEmpty (filePattern, StringDecryptor.Decrypt(""));
 			Recursive = recursive;
-			UseWildcardMatch (_____0._0(""), filePattern, false);
+			UseWildcardMatch (StringDecryptor.Decrypt(""), filePattern, false);
 		}
 		#endregion
 
@@ -505,7 +507,7 @@ namespace Limilabs.FTP.Client
 		/// <param name="filePattern">File name regex</param> 
 		public void UseRegexMatch (string filePattern)
 		{
-			UseRegexMatch (_____0._0(""), filePattern, false);
+			UseRegexMatch (StringDecryptor.Decrypt(""), filePattern, false);
 		}
 
 		/// <summary>
@@ -516,10 +518,10 @@ namespace Limilabs.FTP.Client
 		/// <param name="ignoreCase">Ignore case</param>
 		public void UseRegexMatch (string folderPattern, string filePattern, bool ignoreCase)
 		{
-			__000_00.__00 (folderPattern, _____0._0(""));
-			__000_00.__00 (filePattern, _____0._0(""));
-			FolderMatcher = new __00_____ (folderPattern, ignoreCase);
-			FileMatcher = new __00_____ (filePattern, ignoreCase);
+			GuardAgainstUtility.IsNotEmpty (folderPattern, StringDecryptor.Decrypt(""));
+			GuardAgainstUtility.IsNotEmpty (filePattern, StringDecryptor.Decrypt(""));
+			FolderMatcher = new RegexMatcher (folderPattern, ignoreCase);
+			FileMatcher = new RegexMatcher (filePattern, ignoreCase);
 			this._folderPattern = folderPattern;
 			this._filePattern = filePattern;
 			this._ignoreCase = ignoreCase;
@@ -532,7 +534,7 @@ namespace Limilabs.FTP.Client
 		/// <param name="filePattern">Wildcarded file pattern.</param> 
 		public void UseWildcardMatch (string filePattern)
 		{
-			UseWildcardMatch (_____0._0(""), filePattern, false);
+			UseWildcardMatch (StringDecryptor.Decrypt(""), filePattern, false);
 		}
 
 		/// <summary>
@@ -543,8 +545,8 @@ namespace Limilabs.FTP.Client
 		/// <param name="ignoreCase">Case insensitive</param>
 		public void UseWildcardMatch (string folderPattern, string filePattern, bool ignoreCase)
 		{
-			FolderMatcher = new __0_00000 (folderPattern, ignoreCase);
-			FileMatcher = new __0_00000 (filePattern, ignoreCase);
+			FolderMatcher = new WildcardMatcher (folderPattern, ignoreCase);
+			FileMatcher = new WildcardMatcher (filePattern, ignoreCase);
 			this._folderPattern = folderPattern;
 			this._filePattern = filePattern;
 			this._ignoreCase = ignoreCase;
@@ -567,7 +569,7 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		internal MLSTExtension (): base (_____0._0(""))
+		internal MLSTExtension (): base (StringDecryptor.Decrypt(""))
 		{
 			Parameters = new List<string>();
 		}
@@ -599,7 +601,7 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		internal ModeExtension (): base (_____0._0(""))
+		internal ModeExtension (): base (StringDecryptor.Decrypt(""))
 		{
 			Methods = new List<ModeMethod>();
 		}
@@ -620,7 +622,7 @@ namespace Limilabs.FTP.Client
 		{
 		}
 
-		public static ModeMethod ZLib = new ModeMethod (_____0._0(""));
+		public static ModeMethod ZLib = new ModeMethod (StringDecryptor.Decrypt(""));
 	}
 }
 
@@ -640,13 +642,13 @@ internal class FtpInternalConstant: Limilabs.FTP.BasicConstant
 	{
 	}
 
-	public static FtpInternalConstant First = new FtpInternalConstant (_____0._0(""));
+	public static FtpInternalConstant First = new FtpInternalConstant (StringDecryptor.Decrypt(""));
 
-	public static FtpInternalConstant Second = new FtpInternalConstant (_____0._0(""));
+	public static FtpInternalConstant Second = new FtpInternalConstant (StringDecryptor.Decrypt(""));
 
-	public static FtpInternalConstant Third = new FtpInternalConstant (_____0._0(""));
+	public static FtpInternalConstant Third = new FtpInternalConstant (StringDecryptor.Decrypt(""));
 
-	public static FtpInternalConstant Fourth = new FtpInternalConstant (_____0._0(""));
+	public static FtpInternalConstant Fourth = new FtpInternalConstant (StringDecryptor.Decrypt(""));
 }
 
 internal class FtpResponseLine
@@ -710,7 +712,7 @@ internal class FtpResponseLine
 		result.Line = line;
 		result.Message = line;
 		int code;
-		if (!(line.StartsWith (_____0._0(""))) && line.Length >= 3 && int.TryParse (line.Substring (0, 3), NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out code)) {
+		if (!(line.StartsWith (StringDecryptor.Decrypt(""))) && line.Length >= 3 && int.TryParse (line.Substring (0, 3), NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out code)) {
 			result.Code = code;
 			if (line.Length == 3) {
 				result.Message = null;
@@ -796,7 +798,7 @@ internal class LocalSearchItem
 
 	public string GetRemotePath (string remoteFolder)
 	{
-		return ___000_0._0 (___000_0._0 (remoteFolder, ___000_0.___ (_folders)), Path.GetFileName (LocalPath));
+		return FtpPath.Combine (FtpPath.Combine (remoteFolder, FtpPath.Join (_folders)), Path.GetFileName (LocalPath));
 	}
 }
 

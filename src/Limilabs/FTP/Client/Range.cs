@@ -1,3 +1,5 @@
+using Limilabs.FTP.Licensing;
+
 namespace Limilabs.FTP.Client
 {
 	[System.Runtime.InteropServices.ComVisible(true)]
@@ -35,9 +37,9 @@ namespace Limilabs.FTP.Client
 
 		public Range(int min, int max)
 		{
-			__000_00.__0(min >= 0, _____0._0(""));
-			__000_00.__0(max >= 0, _____0._0(""));
-			__000_00.__0(min <= max, _____0._0(""));
+			GuardAgainstUtility.IsTrue(min >= 0, StringDecryptor.Decrypt(""));
+			GuardAgainstUtility.IsTrue(max >= 0, StringDecryptor.Decrypt(""));
+			GuardAgainstUtility.IsTrue(min <= max, StringDecryptor.Decrypt(""));
 			this.Min = min;
 			this.Max = max;
 			this.current = min;
@@ -55,7 +57,7 @@ namespace Limilabs.FTP.Client
 
 		public override string ToString()
 		{
-			return string.Format(_____0._0(""), this.Min, this.Max, this.current);
+			return string.Format(StringDecryptor.Decrypt(""), this.Min, this.Max, this.current);
 		}
 	}
 }

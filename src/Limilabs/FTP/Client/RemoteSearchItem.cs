@@ -89,12 +89,12 @@ namespace Limilabs.FTP.Client
 
 		public string GetRemotePath()
 		{
-			return ___000_0._0(this.RemoteFolder, this.FtpItem.Name);
+			return FtpPath.Combine(this.RemoteFolder, this.FtpItem.Name);
 		}
 
 		public string GetLocalPath(string localFolder)
 		{
-			string path = Path.Combine(Path.Combine(localFolder, string.Join(_____0._0(""), this.localSubfolders)), this.FtpItem.Name);
+			string path = Path.Combine(Path.Combine(localFolder, string.Join(StringDecryptor.Decrypt(""), this.localSubfolders)), this.FtpItem.Name);
 			string root = Path.GetFullPath(string.IsNullOrEmpty(localFolder) ? Directory.GetCurrentDirectory() : localFolder);
 			if (!root.EndsWith(Path.DirectorySeparatorChar.ToString(), System.StringComparison.Ordinal))
 			{

@@ -1,19 +1,20 @@
 using System;
+using Limilabs.FTP.Licensing;
 
 namespace Limilabs.FTP.Client
 {
 	[System.Runtime.InteropServices.ComVisible(true)]
 	public class RemoteSearchOptions
 	{
-		private __00___00 folderMatcher;
+		private FtpItemMatcher folderMatcher;
 
-		private __00___00 fileMatcher;
+		private FtpItemMatcher fileMatcher;
 
 		private bool recursive;
 
 		private SearchSymlinkAction symlinkAction;
 
-		internal __00___00 FolderMatcher
+		internal FtpItemMatcher FolderMatcher
 		{
 			get
 			{
@@ -25,7 +26,7 @@ namespace Limilabs.FTP.Client
 			}
 		}
 
-		internal __00___00 FileMatcher
+		internal FtpItemMatcher FileMatcher
 		{
 			get
 			{
@@ -62,47 +63,47 @@ namespace Limilabs.FTP.Client
 		}
 
 		public RemoteSearchOptions()
-			: this(_____0._0(""), recursive: true)
+			: this(StringDecryptor.Decrypt(""), recursive: true)
 		{
 		}
 
 		public RemoteSearchOptions(string filePattern, bool recursive)
 		{
-			__000_00.__00(filePattern, _____0._0(""));
+			GuardAgainstUtility.IsNotEmpty(filePattern, StringDecryptor.Decrypt(""));
 			this.Recursive = recursive;
 			this.SymlinkAction = SearchSymlinkAction.Skip;
-			this.UseWildcardMatch(_____0._0(""), filePattern, false);
+			this.UseWildcardMatch(StringDecryptor.Decrypt(""), filePattern, false);
 		}
 
 		public void UseRegexMatch(string filePattern)
 		{
-			this.UseRegexMatch(_____0._0(""), filePattern, false);
+			this.UseRegexMatch(StringDecryptor.Decrypt(""), filePattern, false);
 		}
 
 		public void UseRegexMatch(string folderPattern, string filePattern, bool ignoreCase)
 		{
-			__000_00.__00(folderPattern, _____0._0(""));
-			__000_00.__00(filePattern, _____0._0(""));
-			this.FolderMatcher = new __00_____(folderPattern, ignoreCase);
-			this.FileMatcher = new __00_____(filePattern, ignoreCase);
+			GuardAgainstUtility.IsNotEmpty(folderPattern, StringDecryptor.Decrypt(""));
+			GuardAgainstUtility.IsNotEmpty(filePattern, StringDecryptor.Decrypt(""));
+			this.FolderMatcher = new RegexMatcher(folderPattern, ignoreCase);
+			this.FileMatcher = new RegexMatcher(filePattern, ignoreCase);
 		}
 
 		public void UseWildcardMatch(string filePattern)
 		{
-			this.UseWildcardMatch(_____0._0(""), filePattern, false);
+			this.UseWildcardMatch(StringDecryptor.Decrypt(""), filePattern, false);
 		}
 
 		public void UseWildcardMatch(string folderPattern, string filePattern, bool ignoreCase)
 		{
-			this.FolderMatcher = new __0_00000(folderPattern, ignoreCase);
-			this.FileMatcher = new __0_00000(filePattern, ignoreCase);
+			this.FolderMatcher = new WildcardMatcher(folderPattern, ignoreCase);
+			this.FileMatcher = new WildcardMatcher(filePattern, ignoreCase);
 		}
 
 		public void UseLambdaMatch(Func<FtpItem, bool> func)
 		{
-			__000_00._0(func, _____0._0(""));
-			this.FolderMatcher = new __00____0(func);
-			this.FileMatcher = new __00____0(func);
+			GuardAgainstUtility.IsNotNull(func, StringDecryptor.Decrypt(""));
+			this.FolderMatcher = new FtpItemFuncMatcher(func);
+			this.FileMatcher = new FtpItemFuncMatcher(func);
 		}
 	}
 }

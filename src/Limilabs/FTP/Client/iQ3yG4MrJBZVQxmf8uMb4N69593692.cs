@@ -22,7 +22,7 @@ namespace Limilabs.FTP.Client
 		}
 
 		internal RestExtension()
-			: base(_____0._0("UZZrq49gd/RL+liYKXR18g=="))
+			: base(StringDecryptor.Decrypt("UZZrq49gd/RL+liYKXR18g=="))
 		{
 			this.Methods = new List<RestMethod>();
 		}
@@ -43,7 +43,7 @@ namespace Limilabs.FTP.Client
 	[System.Runtime.InteropServices.ComVisible(true)]
 	public class RestMethod : BasicConstant
 	{
-		public static RestMethod Stream = new RestMethod(_____0._0(""));
+		public static RestMethod Stream = new RestMethod(StringDecryptor.Decrypt(""));
 
 		internal RestMethod(string name)
 			: base(name)

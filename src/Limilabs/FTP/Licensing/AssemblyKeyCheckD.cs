@@ -7,7 +7,7 @@ namespace Limilabs.FTP.Licensing
     {
         internal static byte[] GetActualKey()
         {
-            return AssemblyInfo.GetAssembly().GetName().GetPublicKey();
+            return ConventionProperties.CurrentAssembly().GetName().GetPublicKey();
         }
 
         internal static byte[] GetExpectedKey()

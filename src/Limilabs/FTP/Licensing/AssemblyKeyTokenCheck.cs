@@ -7,7 +7,7 @@ namespace Limilabs.FTP.Licensing
     {
         internal static byte[] GetActualToken()
         {
-            return AssemblyInfo.GetAssembly().GetName().GetPublicKeyToken();
+            return ConventionProperties.CurrentAssembly().GetName().GetPublicKeyToken();
         }
 
         internal static byte[] GetExpectedToken()

@@ -41,7 +41,7 @@ namespace Limilabs.FTP.Licensing
             try
             {
                 string saveLocation = _licenseManager.GetLicensePath();
-                File.Copy(path, saveLocation, true);
+                System.IO.File.Copy(path, saveLocation, true);
 
                 LicenseStatus ls = _licenseManager.Load();
                 string msg = string.Format(Resources.LicenseUpdateResult, saveLocation, ls);

@@ -1,4 +1,5 @@
 using System;
+using Limilabs.PublicKeyChecker;
 
 namespace Limilabs.FTP.Licensing
 {
@@ -6,21 +7,21 @@ namespace Limilabs.FTP.Licensing
     {
         public string GetLicensePath()
         {
-            return GetLDM(_licenseManager).GetLicensePath();
+            return GetLDM(_licenseManager).GetPath();
         }
 
-        private static LicenseDataManager GetLDM(ILicenseDataManager ldm)
+        private static FileLicenseSource GetLDM(ILicenseDataManager ldm)
         {
-            var oldm = ldm as LicenseDataManager;
+            var oldm = ldm as FileLicenseSource;
             if (oldm != null)
                 return oldm;
 
-            var cldm = ldm as CompositeLicenseManager;
+            var cldm = ldm as LicenseSourceChain;
             if (cldm == null)
                 throw new Exception("Unsupported ILicenseManager.");
 
-            var mldm = cldm.LicenseManagers.Find(x => x as LicenseDataManager != null);
-            return (LicenseDataManager)mldm;
+            var mldm = cldm.Sources.Find(x => x as FileLicenseSource != null);
+            return (FileLicenseSource)mldm;
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Xml;
+using Limilabs.PublicKeyChecker;
 
 namespace Limilabs.FTP.Licensing
 {
@@ -24,10 +25,10 @@ namespace Limilabs.FTP.Licensing
         {
             ReadAssemblyInfo();
             Instance = new Lic(
-                new CompositeLicenseManager(new ILicenseDataManager[]
+                new LicenseSourceChain(new ILicenseDataManager[]
                     {
-                        new LicenseDataManager(_licenseFileName, null),
-                        new LicenseDataManager(_licenseFileName, Resources.AlternateLicenseLocation),
+                        new FileLicenseSource(_licenseFileName, null),
+                        new FileLicenseSource(_licenseFileName, Resources.AlternateLicenseLocation),
                         new ResourceFinder(_licenseFileName)
                     }),
                 new PublicKeyProvider());
@@ -35,9 +36,9 @@ namespace Limilabs.FTP.Licensing
 
         private static void ReadAssemblyInfo()
         {
-            _productTitle = AssemblyInfo.GetAttribute<AssemblyTitleAttribute>().Title;
-            _licenseFileName = AssemblyInfo.GetAttribute<LicenseFileAttribute>().Name;
-            ReleaseDate = AssemblyInfo.GetAttribute<ReleaseDateAttribute>().Date;
+            _productTitle = ConventionProperties.GetAttribute<AssemblyTitleAttribute>().Title;
+            _licenseFileName = ConventionProperties.GetAttribute<LicenseFileAttribute>().Name;
+            ReleaseDate = ConventionProperties.GetAttribute<BuildDateAttribute>().Date;
         }
 
         internal Lic(ILicenseDataManager licenseManager, IPublicKeyProvider keyProvider)
@@ -151,7 +152,7 @@ namespace Limilabs.FTP.Licensing
             Log.Write(Resources.LogParsingLicense);
             try
             {
-                info = LicenseInfo.Parse(xml.XmlDocument);
+                info = LicenseInfo.FromXml(xml.XmlDocument);
             }
             catch (Exception)
             {
@@ -170,13 +171,13 @@ namespace Limilabs.FTP.Licensing
         private bool IsReleaseValid(LicenseInfo info)
         {
             Log.Write(Resources.LogCheckingRelease);
-            return info.CoversRelease(ReleaseDate);
+            return info.IsValidOn(ReleaseDate);
         }
 
         internal bool IsNotRevoked(LicenseInfo info)
         {
             Log.Write(Resources.LogCheckingRevocation);
-            return !new StringListReader(Resources.RevokedLicenseIds).Read()
+            return !new DirectionFolders(Resources.RevokedLicenseIds).ReadLines()
                 .ConvertAll(x => new Guid(x))
                 .Contains(info.Id);
         }

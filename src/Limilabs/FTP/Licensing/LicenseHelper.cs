@@ -13,12 +13,12 @@ namespace Limilabs.FTP.Licensing
 
 		public static string GetLicensePath()
 		{
-			return ___0_0_.____0.GetLicensePath();
+			return Lic.Instance.GetLicensePath();
 		}
 
 		public static LicenseStatus GetLicenseStatus()
 		{
-			return (LicenseStatus)___0_0_.____0.GetLicenseStatus();
+			return (LicenseStatus)Lic.Instance.GetLicenseStatus();
 		}
 	}
 }

@@ -103,7 +103,7 @@ namespace Limilabs.FTP.Licensing
             string[] names = {};
             if (!IsDynamic(assembly))
             {
-                SafeCall.Invoke(() => names = assembly.GetManifestResourceNames());
+                ErrorHandling.NoThrow(() => names = assembly.GetManifestResourceNames());
             }
 
             return names;

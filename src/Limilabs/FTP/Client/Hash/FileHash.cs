@@ -26,7 +26,7 @@ namespace Limilabs.FTP.Client.Hash
         /// <param name="path">File path.</param>
         public byte[] Compute(string path)
         {
-            using (var fileStream = File.OpenRead(path))
+            using (var fileStream = System.IO.File.OpenRead(path))
             {
                 return Compute(fileStream);
             }
@@ -39,7 +39,7 @@ namespace Limilabs.FTP.Client.Hash
         /// <param name="length">First bytes length to compute hash from.</param>
         public byte[] Compute(string path, int length)
         {
-            using (var fileStream = File.OpenRead(path))
+            using (var fileStream = System.IO.File.OpenRead(path))
             {
                 return Compute(fileStream, length);
             }
@@ -129,7 +129,7 @@ namespace Limilabs.FTP.Client.Hash
         /// <param name="expectedHashAsHex">Expected hash as hex string.</param>
         public bool IsValid(string path, string expectedHashAsHex)
         {
-            return IsValid(path, HexConverter.ToBytes(expectedHashAsHex));
+            return IsValid(path, HexHelper.FromString(expectedHashAsHex));
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Limilabs.FTP.Client.Hash
         /// <param name="length">First bytes length to compute hash from.</param>
         /// <param name="expectedHashAsHex">Expected hash as hex string.</param>
         public bool IsValid(string path, int length, string expectedHashAsHex) {
-            return IsValid(path, length, HexConverter.ToBytes(expectedHashAsHex));
+            return IsValid(path, length, HexHelper.FromString(expectedHashAsHex));
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Limilabs.FTP.Client.Hash
         /// <param name="stream">Input stream.</param>
         /// <param name="expectedHashAsHex">Expected hash as hex string.</param>
         public bool IsValid(Stream stream, string expectedHashAsHex) {
-            return IsValid(stream, HexConverter.ToBytes(expectedHashAsHex));
+            return IsValid(stream, HexHelper.FromString(expectedHashAsHex));
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Limilabs.FTP.Client.Hash
         /// <param name="length">First bytes length to compute hash from.</param>
         /// <param name="expectedHashAsHex">Expected hash as hex string.</param>
         public bool IsValid(Stream stream, int length, string expectedHashAsHex) {
-            return IsValid(stream, length, HexConverter.ToBytes(expectedHashAsHex));
+            return IsValid(stream, length, HexHelper.FromString(expectedHashAsHex));
         }
 
         private static FtpHashProvider CreateProvider(FtpHashType hashType)

@@ -1,0 +1,4 @@
+internal interface FtpHashProvider
+{
+    byte[] Compute(System.IO.Stream stream);
+}

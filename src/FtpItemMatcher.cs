@@ -1,0 +1,6 @@
+using Limilabs.FTP.Client;
+
+internal interface FtpItemMatcher
+{
+    bool Matches(FtpItem ftpItem);
+}

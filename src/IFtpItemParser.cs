@@ -1,0 +1,4 @@
+internal interface IFtpItemParser
+{
+    Limilabs.FTP.Client.FtpItem Parse(string item);
+}

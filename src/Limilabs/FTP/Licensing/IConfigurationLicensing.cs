@@ -1,0 +1,13 @@
+namespace Limilabs.FTP.Licensing
+{
+    internal interface IConfigurationLicensing
+    {
+        void ShowError(string message);
+
+        void ShowInfo(string message);
+
+        void ShowProcessName(string processName);
+
+        void Close();
+    }
+}

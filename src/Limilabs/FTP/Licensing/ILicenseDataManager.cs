@@ -1,0 +1,9 @@
+namespace Limilabs.FTP.Licensing
+{
+    internal interface ILicenseDataManager
+    {
+        bool IsLicensePresent();
+
+        string Load();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Limilabs.FTP.Licensing
+{
+    internal interface IPublicKeyProvider
+    {
+        LicensePublicKey GetPublicKey();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Limilabs.FTP
+{
+    interface LogWriter
+    {
+        void Info(string message);
+    }
+}

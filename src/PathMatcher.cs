@@ -1,0 +1,4 @@
+internal interface PathMatcher
+{
+    bool Matches(string path);
+}
