@@ -49,9 +49,9 @@ internal class MinimalStream
         return BitConverter.ToInt64(Read(8), 0);
     }
 
-    public uint ReadUInt64()
+    public ulong ReadUInt64()
     {
-        return (uint)ReadInt64();
+        return (ulong)ReadInt64();
     }
 
     public string ReadString(int length, Encoding encoding)

@@ -70,6 +70,7 @@ internal class UnixFtpItemParser : IFtpItemParser
                 result = date;
                 dateIndex = i;
                 dateEndIndex = timeOrYear.Position + timeOrYear.Value.Length;
+                break;
             }
         }
         return result;
@@ -93,6 +94,7 @@ internal class UnixFtpItemParser : IFtpItemParser
                 result = resultTmp;
                 dateIndex = i;
                 dateEndIndex = blocks[i + 1].Position + blocks[i + 1].Value.Length;
+                break;
             }
         }
         return result;
@@ -116,6 +118,7 @@ internal class UnixFtpItemParser : IFtpItemParser
                 result = resultTmp;
                 dateIndex = i;
                 dateEndIndex = yearOrTime.Position + yearOrTime.Value.Length;
+                break;
             }
         }
         return result;
@@ -233,7 +236,7 @@ internal class UnixFtpItemParser : IFtpItemParser
         allMonths.Add("lipca");
         allMonths.Add("sierpnia");
         allMonths.Add("września");
-        allMonths.Add("paždziernika");
+        allMonths.Add("października");
         allMonths.Add("listopada") ;
         allMonths.Add("grudnia");
 
@@ -276,7 +279,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
 internal class DosFtpItemParser : IFtpItemParser
 {
-    private static readonly string[] Formats = { "M-d-y " + "hh:mmt", "M-d-yy " + "hh:mmt", "M-d-y " + "hh:mmTT", "M-d-yy " + "hh:mmTT" };
+    private static readonly string[] Formats = { "M-d-y " + "hh:mmt", "M-d-yy " + "hh:mmt", "M-d-y " + "hh:mmtt", "M-d-yy " + "hh:mmtt" };
 
     public Limilabs.FTP.Client.FtpItem Parse(string item)
     {
@@ -284,7 +287,7 @@ internal class DosFtpItemParser : IFtpItemParser
 
         var ftpItem = new Limilabs.FTP.Client.FtpItem(item);
 
-        var date = blocks[0].Value + "-" + blocks[1].Value;
+        var date = blocks[0].Value + " " + blocks[1].Value;
         ftpItem.ModifyDate = DateTime.ParseExact(date, Formats, System.Globalization.CultureInfo.InvariantCulture,
             System.Globalization.DateTimeStyles.None);
 
@@ -320,7 +323,7 @@ internal class DosFtpItemParser : IFtpItemParser
     public static bool TryGetDate(string date0, string date1)
     {
         DateTime result;
-        return DateTime.TryParseExact(date0 + "-" + date1, Formats,
+        return DateTime.TryParseExact(date0 + " " + date1, Formats,
             System.Globalization.DateTimeFormatInfo.InvariantInfo,
             System.Globalization.DateTimeStyles.None,
             out result);

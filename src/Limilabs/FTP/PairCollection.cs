@@ -50,7 +50,7 @@ namespace Limilabs.FTP
         }
 
         internal void Remove( string name ) {
-            pairs.RemoveAll( x => x.Name == name );
+            pairs.RemoveAll( x => String.Compare(x.Name, name, true) == 0 );
         }
 
         public static PairCollection Parse( string text ) {

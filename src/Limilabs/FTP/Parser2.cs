@@ -29,7 +29,7 @@ namespace Limilabs.FTP
                 Flush( list );
                 if ( list.Count == count - 1 ) {
                     while ( MoveNext() ) {
-                        current.Append( buffer.Current );
+                        Append();
                     }
                 }
             }

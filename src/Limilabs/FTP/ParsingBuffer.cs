@@ -55,7 +55,8 @@ namespace Limilabs.FTP
         }
 
         public override string ToString() {
-            return text.Substring( 0, Position ) + StringDecryptor.Decrypt( "o++l5Z+ZiYSUObbMebqVVA==" ) + text.Substring( Position );
+            int position = System.Math.Max( Position, 0 );
+            return text.Substring( 0, position ) + StringDecryptor.Decrypt( "o++l5Z+ZiYSUObbMebqVVA==" ) + text.Substring( position );
         }
     }
 }

@@ -65,6 +65,7 @@ namespace Limilabs.FTP.Client
 			this.SupportsUTF8 = this.Supports(FtpExtension.UTF8);
 			this.SupportsSize = this.Supports(FtpExtension.Size);
 			this.SupportsClnt = this.Supports(FtpExtension.Clnt);
+			this.SupportsRestStream = this.extensions.Exists(x => x is RestExtension && ((RestExtension)x).Methods.Contains(RestMethod.Stream));
 			this.SupportsModeZ = this.SupportsMode(ModeMethod.ZLib);
 			this.SupportsAuthSSL = this.SupportsAuth(AuthMethod.SSL);
 			this.SupportsAuthTLS = this.SupportsAuth(AuthMethod.TLS);

@@ -62,7 +62,7 @@ namespace Limilabs.FTP.Client
 					return false;
 				}
 				code = Code;
-				int? num3 = 399;
+				int? num3 = 400;
 				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
 			}
 		}
@@ -98,7 +98,7 @@ namespace Limilabs.FTP.Client
 					return false;
 				}
 				code = Code;
-				int? num3 = 299;
+				int? num3 = 300;
 				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
 			}
 		}

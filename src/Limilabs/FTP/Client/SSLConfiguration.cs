@@ -71,7 +71,7 @@ namespace Limilabs.FTP.Client
 		{
 			this.ClientCertificates = new X509CertificateCollection();
 			this.CheckCertificateRevocation = false;
-			this.EnabledSslProtocols = (SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Default);
+			this.EnabledSslProtocols = (SslProtocols.Tls11 | SslProtocols.Tls12);
 		}
 
 		internal bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)

@@ -58,7 +58,11 @@ namespace Limilabs.FTP.Licensing
 	    {
 	        EnsureParameterName(parameterName, "parameterName");
 
-	        if (value.Trim() == string.Empty)
+	        if (value == null)
+	        {
+	            throw new ArgumentNullException(parameterName);
+	        }
+	        else if (value.Trim() == string.Empty)
 	        {
 	            throw new ArgumentException(parameterName);
 	        }
