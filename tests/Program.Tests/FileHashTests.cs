@@ -9,11 +9,6 @@ public class FileHashTests
 {
     private static readonly byte[] Abc = Encoding.ASCII.GetBytes("abc");
 
-    private static string Hex(byte[] bytes)
-    {
-        return BitConverter.ToString(bytes).Replace("-", "").ToLowerInvariant();
-    }
-
     [Fact]
     public void ComputesAndChecksTheHashOfAFile()
     {
@@ -23,7 +18,7 @@ public class FileHashTests
             System.IO.File.WriteAllBytes(path, Abc);
             var fileHash = new FileHash(FtpHashType.SHA256);
 
-            Assert.Equal("ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad", Hex(fileHash.Compute(path)));
+            Assert.Equal("ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad", HexHelper.ToString(fileHash.Compute(path)));
             Assert.True(fileHash.IsValid(path, "ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad"));
         }
         finally
@@ -37,7 +32,7 @@ public class FileHashTests
     {
         byte[] hash = new FileHash(FtpHashType.CRC).Compute(Encoding.ASCII.GetBytes("123456789"));
 
-        Assert.Equal("cbf43926", Hex(hash));
+        Assert.Equal("cbf43926", HexHelper.ToString(hash));
     }
 
     [Theory]
@@ -49,7 +44,7 @@ public class FileHashTests
     {
         var fileHash = new FileHash((FtpHashType)Enum.Parse(typeof(FtpHashType), hashType));
 
-        Assert.Equal(expected, Hex(fileHash.Compute(Abc)));
+        Assert.Equal(expected, HexHelper.ToString(fileHash.Compute(Abc)));
     }
 
     [Fact]
@@ -58,7 +53,7 @@ public class FileHashTests
         var fileHash = new FileHash(FtpHashType.MD5);
         var stream = new MemoryStream(Encoding.ASCII.GetBytes("abcdef"));
 
-        Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Hex(fileHash.Compute(stream, 3)));
+        Assert.Equal("900150983cd24fb0d6963f7d28e17f72", HexHelper.ToString(fileHash.Compute(stream, 3)));
         Assert.Equal(3, stream.Position);
     }
 
