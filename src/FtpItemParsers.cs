@@ -134,7 +134,7 @@ internal class UnixFtpItemParser : IFtpItemParser
         int createdYear;
         if (createTimeOrYear.Contains(":"))
         {
-            now = DateTimeMoq.DateTime;
+            now = DateTimeProvider.Now;
             createdYear = now.Year;
             System.TimeSpan.TryParse(createTimeOrYear, out time);
             timeProvided = true;
@@ -159,7 +159,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
         if (timeProvided)
         {
-            if (createdDate > DateTimeMoq.DateTime.Date)
+            if (createdDate > DateTimeProvider.Now.Date)
             {
                 createdDate = createdDate.AddYears(-1);
             }
@@ -179,7 +179,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
         if (createTimeOrYear.Contains(":"))
         {
-            now = DateTimeMoq.DateTime;
+            now = DateTimeProvider.Now;
             createdYear = now.Year;
             System.TimeSpan.TryParse(createTimeOrYear, out time);
             timeProvided = true;
@@ -202,7 +202,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
         if (timeProvided)
         {
-            if (createdDate > DateTimeMoq.DateTime.Date)
+            if (createdDate > DateTimeProvider.Now.Date)
             {
                 createdDate = createdDate.AddYears(-1);
             }

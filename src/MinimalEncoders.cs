@@ -2,7 +2,7 @@ using System.Text;
 
 static internal class MinimalEncoders
 {
-    public static Encoding Utf1252
+    public static Encoding Windows1252
     {
         get
         {

@@ -7,7 +7,7 @@ internal class ServerTypeDetector
 	{
 		if (string.IsNullOrEmpty(text))
 		{
-			return KnownServer._0;
+			return KnownServer.Unknown;
 		}
 		if (text.Contains(StringDecryptor.Decrypt("")))
 		{
@@ -61,13 +61,13 @@ internal class ServerTypeDetector
 		{
 			return KnownServer.___0_;
 		}
-		return KnownServer._0;
+		return KnownServer.Unknown;
 	}
 
 	public KnownServer Detect(Limilabs.FTP.Client.FtpResponse response)
 	{
 		KnownServer result = this.Detect(response.Message);
-		if (result == KnownServer._0)
+		if (result == KnownServer.Unknown)
 		{
 			return this.Detect(response.EndLine);
 		}

@@ -10,7 +10,7 @@ namespace Limilabs.FTP
     [System.Runtime.InteropServices.ComVisible(true)]
     public class Log
     {
-        private static readonly Encoding _encoding = MinimalEncoders.Utf1252;
+        private static readonly Encoding _encoding = MinimalEncoders.Windows1252;
 
         /// <summary>
         /// If enabled, Log will call every event registered with WriteLine method subscribed.

@@ -87,7 +87,7 @@ namespace Limilabs.FTP
                 }
                 catch (Exception ex)
                 {
-                    var read = MinimalEncoders.Utf1252.GetString(s.ToArray());
+                    var read = MinimalEncoders.Windows1252.GetString(s.ToArray());
                     throw new Exception($"Tried to read a line. Only '{read}' received.", ex);
                 }
 
@@ -204,7 +204,7 @@ namespace Limilabs.FTP
                 }
                 catch (Exception ex)
                 {
-                    var read = MinimalEncoders.Utf1252.GetString(s.ToArray());
+                    var read = MinimalEncoders.Windows1252.GetString(s.ToArray());
                     throw new Exception($"Tried to read a line. Only '{read}' received.", ex);
                 }
 

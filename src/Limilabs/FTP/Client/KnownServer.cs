@@ -5,7 +5,7 @@ namespace Limilabs.FTP.Client
     /// </summary>
     internal enum KnownServer
     {
-        _0,
+        Unknown,
         ___0,
         ___,
         __,

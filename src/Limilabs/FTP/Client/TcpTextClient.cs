@@ -86,7 +86,7 @@ namespace Limilabs.FTP.Client
         {
             byte[] data = MinimalEncoders.Utf8.GetBytes(line);
             Log.WriteSent(data);
-            data = data.Concat(CryptoStringRes.CRLF);
+            data = data.Concat(LineBreak.CRLF);
             this.stream.Write(data, 0, data.Length);
         }
 

@@ -1,4 +1,4 @@
-static internal class CryptoStringRes
+static internal class LineBreak
 {
     static internal readonly byte[] CRLF = new byte[] { 13, 10 };
 }
