@@ -8,14 +8,12 @@ internal static class ReflectionHelper
 
 	public static object GetFieldValue(object target, string name)
 	{
-		string fieldName = name;
-		return ListHelper.Find(GetAllFields(target.GetType()), (FieldInfo f) => f.Name == fieldName) ?.GetValue(target);
+		return ListHelper.Find(GetAllFields(target.GetType()), f => f.Name == name)?.GetValue(target);
 	}
 
 	public static object GetPropertyValue(object target, string name)
 	{
-		string propertyName = name;
-		return ListHelper.Find(GetAllProperties(target.GetType()), (PropertyInfo f) => f.Name == propertyName).GetValue(target, null);
+		return ListHelper.Find(GetAllProperties(target.GetType()), p => p.Name == name).GetValue(target, null);
 	}
 
 	private static List<FieldInfo> GetAllFields(System.Type type)

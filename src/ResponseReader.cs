@@ -21,11 +21,11 @@ internal class ResponseReader
 
 	public byte[] ReadLineBytes()
 	{
-		byte[] array;
+		byte[] line;
 		try
 		{
-			array = this.lineReader.ReadLine();
-			if (array == null)
+			line = this.lineReader.ReadLine();
+			if (line == null)
 			{
 				throw new System.Exception(StringDecryptor.Decrypt("0w3PtroaElbIwo5OracGFru7ADizSpnUpa508mwCJ1UroZM3ghPdziMgTNNSFB+3"));
 			}
@@ -34,8 +34,8 @@ internal class ResponseReader
 		{
 			throw new Limilabs.FTP.Client.FtpException(innerException.Message + StringDecryptor.Decrypt(""), innerException);
 		}
-		Limilabs.FTP.Log.WriteReceived(array);
-		return array;
+		Limilabs.FTP.Log.WriteReceived(line);
+		return line;
 	}
 
 	public async System.Threading.Tasks.Task<string> ReadLineAsync()
@@ -45,11 +45,11 @@ internal class ResponseReader
 
 	public async System.Threading.Tasks.Task<byte[]> ReadLineBytesAsync()
 	{
-		byte[] array;
+		byte[] line;
 		try
 		{
-			array = await this.lineReader.ReadLineAsync();
-			if (array == null)
+			line = await this.lineReader.ReadLineAsync();
+			if (line == null)
 			{
 				throw new System.Exception("Tried to read a line. No data received.");
 			}
@@ -58,8 +58,8 @@ internal class ResponseReader
 		{
 			throw new Limilabs.FTP.Client.FtpException(innerException.Message + " " + FirewallHint, innerException);
 		}
-		Limilabs.FTP.Log.WriteReceived(array);
-		return array;
+		Limilabs.FTP.Log.WriteReceived(line);
+		return line;
 	}
 
 	public void CopyBytes(int count, System.IO.Stream destination)
@@ -68,9 +68,9 @@ internal class ResponseReader
 		{
 			if (Limilabs.FTP.Log.Enabled)
 			{
-				byte[] array = this.lineReader.Read(count);
-				Limilabs.FTP.Log.WriteReceivedData(array);
-				destination.Write(array, 0, count);
+				byte[] data = this.lineReader.Read(count);
+				Limilabs.FTP.Log.WriteReceivedData(data);
+				destination.Write(data, 0, count);
 			}
 			else
 			{
@@ -89,9 +89,9 @@ internal class ResponseReader
 		{
 			if (Limilabs.FTP.Log.Enabled)
 			{
-				byte[] array = await this.lineReader.ReadAsync(count);
-				Limilabs.FTP.Log.WriteReceivedData(array);
-				destination.Write(array, 0, count);
+				byte[] data = await this.lineReader.ReadAsync(count);
+				Limilabs.FTP.Log.WriteReceivedData(data);
+				destination.Write(data, 0, count);
 			}
 			else
 			{

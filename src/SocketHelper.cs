@@ -6,14 +6,13 @@ internal static class SocketHelper
 	public static void SetKeepAlive(Socket socket, TimeSpan keepAliveTime, TimeSpan keepAliveInterval)
 	{
 		socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, optionValue: true);
-		uint value = (uint)keepAliveTime.TotalMilliseconds;
-		uint value2 = (uint)keepAliveInterval.TotalMilliseconds;
-		int num = System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint));
-		byte[] array = new byte[num * 3];
-		BitConverter.GetBytes(value).CopyTo(array, 0);
-		BitConverter.GetBytes(value).CopyTo(array, num);
-		BitConverter.GetBytes(value2).CopyTo(array, num * 2);
-		socket.IOControl(IOControlCode.KeepAliveValues, array, null);
+		uint time = (uint)keepAliveTime.TotalMilliseconds;
+		uint interval = (uint)keepAliveInterval.TotalMilliseconds;
+		byte[] values = new byte[sizeof(uint) * 3];
+		BitConverter.GetBytes(time).CopyTo(values, 0);
+		BitConverter.GetBytes(time).CopyTo(values, sizeof(uint));
+		BitConverter.GetBytes(interval).CopyTo(values, sizeof(uint) * 2);
+		socket.IOControl(IOControlCode.KeepAliveValues, values, null);
 	}
 
 	public static bool IsConnected(Socket socket)
@@ -28,7 +27,7 @@ internal static class SocketHelper
 		}
 		catch (SocketException ex)
 		{
-			if (ex.NativeErrorCode.Equals(10035))
+			if (ex.NativeErrorCode == (int)SocketError.WouldBlock)
 			{
 				return true;
 			}

@@ -35,12 +35,7 @@ namespace Limilabs.FTP
             set
             {
                 _enabled = value;
-                ErrorHandling.NoThrowReturn(() =>
-                               {
-                                   var val = value;
-                                   TraceSourceLogger.Enabled = val;
-                                   return val;
-                               });
+                ErrorHandling.NoThrowReturn(() => TraceSourceLogger.Enabled = value);
             }
         }
 

@@ -26,20 +26,20 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				if (this.TotalFilesToTransfer < 0L)
+				if (this.TotalFilesToTransfer < 0)
 				{
-					return -1L;
+					return -1;
 				}
-				if (this.TotalFilesToTransfer == 0L)
+				if (this.TotalFilesToTransfer == 0)
 				{
-					return 100L;
+					return 100;
 				}
-				int num = (int)((float)this.TotalFilesTransferred * 100f / (float)this.TotalFilesToTransfer);
-				if (num <= 100)
+				int percentage = (int)(this.TotalFilesTransferred * 100f / this.TotalFilesToTransfer);
+				if (percentage <= 100)
 				{
-					return num;
+					return percentage;
 				}
-				return 100L;
+				return 100;
 			}
 		}
 

@@ -109,34 +109,23 @@ namespace Limilabs.FTP.Client
 		}
 
 		internal bool SupportsMode(ModeMethod method)
-        {
-            ModeExtension modeExtension = (ModeExtension)(object)this.extensions.Find(delegate (FtpExtension x)
-            {
-                return x is ModeExtension;
-            });
-            if ((BasicConstant)modeExtension == null || !modeExtension.Methods.Contains(method))
-            {
-                return false;
-            }
-            return true;
-        }
+		{
+			ModeExtension modeExtension = (ModeExtension)this.extensions.Find(x => x is ModeExtension);
+			if (modeExtension == null || !modeExtension.Methods.Contains(method))
+			{
+				return false;
+			}
+			return true;
+		}
 
 		private bool SupportsAuth(AuthMethod method)
-        {
-            AuthMethod authMethod = method;
-            if ((BasicConstant)this.extensions.Find(delegate (FtpExtension x)
-            {
-                if (x is AuthExtension)
-                {
-                    return (BasicConstant)((AuthExtension)x).Method == (BasicConstant)authMethod;
-                }
-                return false;
-            }) == null)
-            {
-                return false;
-            }
-            return true;
-        }
+		{
+			if (this.extensions.Find(x => x is AuthExtension && ((AuthExtension)x).Method == method) == null)
+			{
+				return false;
+			}
+			return true;
+		}
 
 		private readonly List<FtpExtension> extensions = new List<FtpExtension>();
 	}

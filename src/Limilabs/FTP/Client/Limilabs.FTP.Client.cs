@@ -56,14 +56,7 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				int? code = Code;
-				int? num2 = 100;
-				if (!(((code.GetValueOrDefault() >= num2.GetValueOrDefault()) && code.HasValue) & ((num2.HasValue == true)))) {
-					return false;
-				}
-				code = Code;
-				int? num3 = 400;
-				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
+				return Code >= 100 && Code < 400;
 			}
 		}
 
@@ -74,14 +67,7 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				int? code = Code;
-				int? num2 = 100;
-				if (!(((code.GetValueOrDefault() >= num2.GetValueOrDefault()) && code.HasValue) & ((num2.HasValue == true)))) {
-					return false;
-				}
-				code = Code;
-				int? num3 = 200;
-				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
+				return Code >= 100 && Code < 200;
 			}
 		}
 
@@ -92,14 +78,7 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				int? code = Code;
-				int? num2 = 200;
-				if (!(((code.GetValueOrDefault() >= num2.GetValueOrDefault()) && code.HasValue) & ((num2.HasValue == true)))) {
-					return false;
-				}
-				code = Code;
-				int? num3 = 300;
-				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
+				return Code >= 200 && Code < 300;
 			}
 		}
 
@@ -110,14 +89,7 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				int? code = Code;
-				int? num2 = 300;
-				if (!(((code.GetValueOrDefault() >= num2.GetValueOrDefault()) && code.HasValue) & ((num2.HasValue == true)))) {
-					return false;
-				}
-				code = Code;
-				int? num3 = 400;
-				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
+				return Code >= 300 && Code < 400;
 			}
 		}
 
@@ -128,14 +100,7 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				int? code = Code;
-				int? num2 = 400;
-				if (!(((code.GetValueOrDefault() >= num2.GetValueOrDefault()) && code.HasValue) & ((num2.HasValue == true)))) {
-					return false;
-				}
-				code = Code;
-				int? num3 = 600;
-				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
+				return Code >= 400 && Code < 600;
 			}
 		}
 
@@ -146,14 +111,7 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				int? code = Code;
-				int? num2 = 500;
-				if (!(((code.GetValueOrDefault() >= num2.GetValueOrDefault()) && code.HasValue) & ((num2.HasValue == true)))) {
-					return false;
-				}
-				code = Code;
-				int? num3 = 600;
-				return ((code.GetValueOrDefault() < num3.GetValueOrDefault()) && code.HasValue);
+				return Code >= 500 && Code < 600;
 			}
 		}
 

@@ -49,16 +49,16 @@ namespace Limilabs.FTP.Client
 		{
 			get
 			{
-				if (this.TotalBytesToTransfer < 0L)
+				if (this.TotalBytesToTransfer < 0)
 				{
-					return -1L;
+					return -1;
 				}
-				if (this.TotalBytesToTransfer == 0L)
+				if (this.TotalBytesToTransfer == 0)
 				{
-					return 100L;
+					return 100;
 				}
-				int num = (int)((float)this.TotalBytesTransferred * 100f / (float)this.TotalBytesToTransfer);
-				return (num > 100) ? 100 : num;
+				int percentage = (int)(this.TotalBytesTransferred * 100f / this.TotalBytesToTransfer);
+				return (percentage > 100) ? 100 : percentage;
 			}
 		}
 

@@ -29,13 +29,9 @@ namespace Limilabs.FTP.Client
 
 		internal override void Parse(string parameters)
 		{
-			string[] array = parameters.Split(new char[1]
+			foreach (string method in parameters.Split(' '))
 			{
-				' '
-			});
-			foreach (string input in array)
-			{
-				this.Methods.Add(new RestMethod(input));
+				this.Methods.Add(new RestMethod(method));
 			}
 		}
 	}

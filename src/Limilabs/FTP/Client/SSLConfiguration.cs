@@ -79,13 +79,11 @@ namespace Limilabs.FTP.Client
 			if (this.ServerCertificateValidate != null)
 			{
 				bool result = true;
-				System.Delegate[] invocationList = this.ServerCertificateValidate.GetInvocationList();
-				foreach (System.Delegate @delegate in invocationList)
+				foreach (ServerCertificateValidateEventHandler handler in this.ServerCertificateValidate.GetInvocationList())
 				{
-					ServerCertificateValidateEventHandler serverCertificateValidateEventHandler = (ServerCertificateValidateEventHandler)@delegate;
-					ServerCertificateValidateEventArgs serverCertificateValidateEventArgs = new ServerCertificateValidateEventArgs(certificate, chain, sslPolicyErrors);
-					serverCertificateValidateEventHandler(sender, serverCertificateValidateEventArgs);
-					if (!serverCertificateValidateEventArgs.IsValid)
+					ServerCertificateValidateEventArgs args = new ServerCertificateValidateEventArgs(certificate, chain, sslPolicyErrors);
+					handler(sender, args);
+					if (!args.IsValid)
 					{
 						result = false;
 					}
