@@ -14,8 +14,8 @@ internal class EprtFormatter
 
     public string Format()
     {
-        var flag = IsIPv6 ? 2 : 1;
+        var protocol = IsIPv6 ? 2 : 1;
         var text = address.ToString().ToUpperInvariant();
-        return string.Format("|" + "{0}" + "|" + "{1}" + "|" + "{2}" + "|", flag, text, port);
+        return string.Format("|{0}|{1}|{2}|", protocol, text, port);
     }
 }

@@ -130,12 +130,10 @@ internal class UnixFtpItemParser : IFtpItemParser
     {
         var timeProvided = false;
         var time = System.TimeSpan.Zero;
-        System.DateTime now;
         int createdYear;
         if (createTimeOrYear.Contains(":"))
         {
-            now = DateTimeProvider.Now;
-            createdYear = now.Year;
+            createdYear = DateTimeProvider.Now.Year;
             System.TimeSpan.TryParse(createTimeOrYear, out time);
             timeProvided = true;
         }
@@ -174,13 +172,11 @@ internal class UnixFtpItemParser : IFtpItemParser
     {
         var timeProvided = false;
         var time = System.TimeSpan.Zero;
-        System.DateTime now;
         int createdYear;
 
         if (createTimeOrYear.Contains(":"))
         {
-            now = DateTimeProvider.Now;
-            createdYear = now.Year;
+            createdYear = DateTimeProvider.Now.Year;
             System.TimeSpan.TryParse(createTimeOrYear, out time);
             timeProvided = true;
         }
@@ -226,21 +222,21 @@ internal class UnixFtpItemParser : IFtpItemParser
     private static string MapMonth(string input)
     {
         input = input.ToLower();
-        var allMonths = new System.Collections.Generic.List<string>();
-        allMonths.Add("stycznia");
-        allMonths.Add("lutego");
-        allMonths.Add("marca");
-        allMonths.Add("kwietnia");
-        allMonths.Add("maja");
-        allMonths.Add("czerwca");
-        allMonths.Add("lipca");
-        allMonths.Add("sierpnia");
-        allMonths.Add("września");
-        allMonths.Add("października");
-        allMonths.Add("listopada") ;
-        allMonths.Add("grudnia");
+        var polishMonths = new System.Collections.Generic.List<string>();
+        polishMonths.Add("stycznia");
+        polishMonths.Add("lutego");
+        polishMonths.Add("marca");
+        polishMonths.Add("kwietnia");
+        polishMonths.Add("maja");
+        polishMonths.Add("czerwca");
+        polishMonths.Add("lipca");
+        polishMonths.Add("sierpnia");
+        polishMonths.Add("września");
+        polishMonths.Add("października");
+        polishMonths.Add("listopada");
+        polishMonths.Add("grudnia");
 
-        var formats = new System.Collections.Generic.List<string>
+        var englishMonths = new System.Collections.Generic.List<string>
                        {
                            "jan",
                            "feb",
@@ -256,12 +252,12 @@ internal class UnixFtpItemParser : IFtpItemParser
                            "dec"
                        };
 
-        var index = allMonths.IndexOf(input);
+        var index = polishMonths.IndexOf(input);
         if (index == -1)
         {
             return input;
         }
-        return formats[index];
+        return englishMonths[index];
     }
 
     internal static DateTime GetDate(string month, string day, string timeOrYear)
@@ -279,7 +275,7 @@ internal class UnixFtpItemParser : IFtpItemParser
 
 internal class DosFtpItemParser : IFtpItemParser
 {
-    private static readonly string[] Formats = { "M-d-y " + "hh:mmt", "M-d-yy " + "hh:mmt", "M-d-y " + "hh:mmtt", "M-d-yy " + "hh:mmtt" };
+    private static readonly string[] Formats = { "M-d-y hh:mmt", "M-d-yy hh:mmt", "M-d-y hh:mmtt", "M-d-yy hh:mmtt" };
 
     public Limilabs.FTP.Client.FtpItem Parse(string item)
     {

@@ -54,26 +54,25 @@ namespace Limilabs.FTP
 
         static SecurityContextInfo GetState(SslStream stream)
         {
-            var _buffers = ReflectionHelper.GetFieldValue(stream, "_buffers");
-            if (_buffers != null)
-                return FromBuffers(_buffers);
+            var buffers = ReflectionHelper.GetFieldValue(stream, "_buffers");
+            if (buffers != null)
+                return FromBuffers(buffers);
 
-            _buffers = ReflectionHelper.GetFieldValue(stream, "_secure");
-            if (_buffers != null)
+            if (ReflectionHelper.GetFieldValue(stream, "_secure") != null)
                 return FromSecure(stream);
 
             return FromInnerSslState(stream);
         }
 
-        static SecurityContextInfo FromBuffers(object _buffers)
+        static SecurityContextInfo FromBuffers(object buffers)
         {
-            var sslState = ReflectionHelper.GetPropertyValue(_buffers, "_sslState");
+            var sslState = ReflectionHelper.GetPropertyValue(buffers, "_sslState");
             var encrypt = ReflectionHelper.GetFieldValue(ReflectionHelper.GetFieldValue(sslState, "_context"), "_handleEncrypt");
             var decrypt = ReflectionHelper.GetFieldValue(ReflectionHelper.GetFieldValue(sslState, "_context"), "_handleDecrypt");
 
             return new SecurityContextInfo
                    {
-                       Stream = (Stream)ReflectionHelper.GetPropertyValue(_buffers, "_innerStream"),
+                       Stream = (Stream)ReflectionHelper.GetPropertyValue(buffers, "_innerStream"),
                        CredentialHandle = new NativeMethods.SSPIHandle
                              {
                                  HandleHi = (IntPtr)ReflectionHelper.GetFieldValue(encrypt, "HandleHi"),

@@ -20,7 +20,7 @@ namespace Limilabs.FTP
             foreach (var item in Trace.Listeners)
             {
                 var listener = item as TraceListener;
-                if (listener != null && this.ContainsListener(Source.Listeners, listener.Name) == false)
+                if (listener != null && !this.ContainsListener(Source.Listeners, listener.Name))
                 {
                     Source.Listeners.Add(listener);
                 }

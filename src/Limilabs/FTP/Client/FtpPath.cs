@@ -19,12 +19,12 @@ namespace Limilabs.FTP.Client
                 return other;
 
             bool pathHasTrailingSlash = EndsWithSeparator(path);
-            bool wantsHasPrecedingSlash = StartsWithSeparator(other);
+            bool otherHasPrecedingSlash = StartsWithSeparator(other);
 
-            if (!wantsHasPrecedingSlash && !pathHasTrailingSlash)
+            if (!otherHasPrecedingSlash && !pathHasTrailingSlash)
                 return path + StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ==") + other;
 
-            if (wantsHasPrecedingSlash && pathHasTrailingSlash)
+            if (otherHasPrecedingSlash && pathHasTrailingSlash)
                 return path + other.Remove(0, 1);
 
             return path + other;
@@ -55,15 +55,15 @@ namespace Limilabs.FTP.Client
             if (IsRooted(path))
                 prefix = path[0];
 
-            var servers = new List<string>();
+            var parts = new List<string>();
             string[] segments = path.Split(new[] { StringDecryptor.Decrypt("eaW2MTcravxvxBr7FGIBQQ==")[0], StringDecryptor.Decrypt("")[0] }, StringSplitOptions.RemoveEmptyEntries);
 
-            servers.AddRange(segments);
+            parts.AddRange(segments);
 
-            if (servers.Count > 0 && prefix != null)
-                servers[0] = prefix + servers[0];
+            if (parts.Count > 0 && prefix != null)
+                parts[0] = prefix + parts[0];
 
-            return servers;
+            return parts;
         }
 
         public static bool IsRooted(string path)
